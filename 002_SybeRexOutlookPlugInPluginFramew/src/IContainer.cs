@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace SybeRex.OutlookPlugIn.PluginFramework
+{
+    /// <summary>
+    /// the main form
+    /// </summary>
+    public interface IContainer
+    {       
+       void SetStatuBarText(string text);      
+    }
+
+}
