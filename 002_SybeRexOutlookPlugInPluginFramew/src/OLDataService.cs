@@ -139,6 +139,40 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
 
         #endregion 字段区
 
+        #region 构造函数
+        /// <summary>
+        /// Takes the Contacts, Deleted Items and Sent Mail folders from the Outlook session and
+        /// hooks their Items events. The customer file itself is read later, by InitialOLData.
+        /// </summary>
+        public OLDataService(IApplication application)
+        {
+            this.application = application;
+            this.oldataFile = new XmlDocument();
+            this.contactItemList = new List<ContactItem>();
+            this.distlistItemList = new List<DistListItem>();
+            this.contactItemEntitiesList = new List<OLContact>();
+            this.distlistItemEntitiesList = new List<OLDistribution>();
+            this.distlistRLEntitiesList = new List<OLDistribution>();
+
+            NameSpace session = application.OutlookApplication.GetNamespace("MAPI");
+            this.folderContacts = session.GetDefaultFolder(OlDefaultFolders.olFolderContacts);
+            this.folderDeleted = session.GetDefaultFolder(OlDefaultFolders.olFolderDeletedItems);
+            this.folderMailSend = session.GetDefaultFolder(OlDefaultFolders.olFolderSentMail);
+
+            // The Items objects are kept in fields so that their event hooks stay alive.
+            this.searchFolder = this.folderContacts.Items;
+            this.searchFolder.ItemAdd += new ItemsEvents_ItemAddEventHandler(searchFolder_ItemAdd);
+            this.searchFolder.ItemChange += new ItemsEvents_ItemChangeEventHandler(searchFolder_ItemChange);
+            this.removedFolder = this.folderDeleted.Items;
+            this.removedFolder.ItemAdd += new ItemsEvents_ItemAddEventHandler(removedFolder_ItemAdd);
+            this.sendmailFolder = this.folderMailSend.Items;
+            this.sendmailFolder.ItemAdd += new ItemsEvents_ItemAddEventHandler(sendmailFolder_ItemAdd);
+
+            sendMailsList.Clear();
+            this.InitialSendMailList(this.folderMailSend);
+        }
+        #endregion 构造函数
+
         #region 属性区
         /// <summary>
         /// application.OutlookApplication的属性
