@@ -361,6 +361,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // 
             this.SearchToolStripTextBox.Name = "SearchToolStripTextBox";
             this.SearchToolStripTextBox.Size = new System.Drawing.Size(136, 25);
+            // Mono sizes a ToolStripTextBox by its text, so an empty one would get no width there.
+            this.SearchToolStripTextBox.Control.MinimumSize = this.SearchToolStripTextBox.Size;
             this.SearchToolStripTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchToolStripTextBox_KeyDown);
             // 
             // toolStripButtonSearch

@@ -727,6 +727,9 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             e.DrawDefault = true;
             object tag = e.Node.Tag;
             Rectangle rc = e.Bounds;
+            // A node without a font of its own is drawn in the tree's, as .NET does for a null font
+            // (Mono throws on one).
+            Font nodeFont = e.Node.NodeFont ?? treeViewGroupdata.Font;
             if ((e.State & TreeNodeStates.Selected) != 0)
             {
                 if ((e.State & TreeNodeStates.Focused) != 0)
@@ -784,13 +787,13 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     }
                     if (tag is OLContact)
                     {
-                        TextRenderer.DrawText(e.Graphics, CMSPlugin.localizationService.OtherVisualLang["TreeViewColumns_TreeNodeType1"], e.Node.NodeFont, rc, cl, flags);
+                        TextRenderer.DrawText(e.Graphics, CMSPlugin.localizationService.OtherVisualLang["TreeViewColumns_TreeNodeType1"], nodeFont, rc, cl, flags);
                     }
                     else
                     {
                         int distributionMembers = 0;
                         ReturnDistMembersCount(tag as OLDistribution, ref distributionMembers);
-                        TextRenderer.DrawText(e.Graphics, string.Format(CMSPlugin.localizationService.OtherVisualLang["TreeViewColumns_TreeNodeType2"], distributionMembers.ToString()), e.Node.NodeFont, rc, cl, flags);
+                        TextRenderer.DrawText(e.Graphics, string.Format(CMSPlugin.localizationService.OtherVisualLang["TreeViewColumns_TreeNodeType2"], distributionMembers.ToString()), nodeFont, rc, cl, flags);
                     }
                 }
                 else if (tag is OLContact)
@@ -809,7 +812,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         e.Graphics.FillRectangle(brushFreq, rc.X + 1, rc.Y + 5, walen, rc.Height - 11);
                     }
                     string showFreqcy = "[" + frequency + "]";
-                    TextRenderer.DrawText(e.Graphics, showFreqcy, e.Node.NodeFont, new Rectangle(rc.X, rc.Y + 2, rc.Width, rc.Height), Color.Black, flags);
+                    TextRenderer.DrawText(e.Graphics, showFreqcy, nodeFont, new Rectangle(rc.X, rc.Y + 2, rc.Width, rc.Height), Color.Black, flags);
                 }
                 else
                 {
@@ -838,7 +841,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         }
                     }
                     string showFreqcy = "(" + avgWalen.ToString("f2") + ")";
-                    TextRenderer.DrawText(e.Graphics, showFreqcy, e.Node.NodeFont, new Rectangle(rc.X, rc.Y + 3, rc.Width, rc.Height), Color.Black, flags);
+                    TextRenderer.DrawText(e.Graphics, showFreqcy, nodeFont, new Rectangle(rc.X, rc.Y + 3, rc.Width, rc.Height), Color.Black, flags);
                 }
                 rc.Y -= 1;
             }

@@ -168,6 +168,8 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
             this.sendmailFolder = this.folderMailSend.Items;
             this.sendmailFolder.ItemAdd += new ItemsEvents_ItemAddEventHandler(sendmailFolder_ItemAdd);
 
+            // The group names and sent mails kept from an earlier session are this store's no longer.
+            groupDic = null;
             sendMailsList.Clear();
             this.InitialSendMailList(this.folderMailSend);
         }

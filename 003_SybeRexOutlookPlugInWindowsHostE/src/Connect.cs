@@ -130,10 +130,11 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
         {
             // GetCallingAssembly returns the assembly of the method that called this one, and the
             // attribute on this method does not stop it being inlined, so the assembly found can
-            // change with JIT inlining. CodeBase is a file URI, which GetDirectoryName turns into
-            // a directory string before it is parsed back into a Uri.
+            // change with JIT inlining. CodeBase is a file URI, whose local path GetDirectoryName
+            // turns into a directory string before it is parsed back into a Uri (the URI itself
+            // gives "file:/dir" under Mono, which is no URI there).
             Assembly assembly = Assembly.GetCallingAssembly();
-            this.applicationUri = new Uri(Path.GetDirectoryName(assembly.CodeBase));
+            this.applicationUri = new Uri(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath));
             // 创建文件目录标准的字符串表示形式。表示当前用户的 Application Data 目录。
             // 这是一个漫游目录，它是用户配置文件的一部分..
             string userAppDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
@@ -299,7 +300,12 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
             }
             // Takes the first process named "outlook". If several are running, the handle may
             // belong to another instance, and MainWindowHandle is zero when that process has no
-            // main window yet.
+            // main window yet. Mono always leaves MainWindowHandle at zero, so there the process
+            // id stands in for it.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return new IntPtr(processes[0].Id);
+            }
             return processes[0].MainWindowHandle;
         }
 

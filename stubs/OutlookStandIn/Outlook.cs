@@ -5,7 +5,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 using Microsoft.Office.Core;
+
+// The stand-in's host fills the store with items whose EntryIDs stay the same at every start.
+[assembly: InternalsVisibleTo("outlook")]
 
 namespace Microsoft.Office.Interop.Outlook
 {

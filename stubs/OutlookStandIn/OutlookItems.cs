@@ -23,8 +23,12 @@ namespace Microsoft.Office.Interop.Outlook
             Session = session;
         }
 
+        /// <summary>
+        /// Given when the item is first saved; the stand-in's host gives the items of its data
+        /// file the same EntryID at every start, as Outlook's store keeps them.
+        /// </summary>
         [ReadOnly(true)]
-        public string EntryID { get; private set; }
+        public string EntryID { get; internal set; }
 
         /// <summary>
         /// A new contact or group goes into Contacts (ItemAdd); a saved one raises ItemChange.
@@ -32,17 +36,18 @@ namespace Microsoft.Office.Interop.Outlook
         /// </summary>
         public void Save()
         {
+            if (folder != null)
+            {
+                folder.Items.Change(this);
+                return;
+            }
             if (EntryID == null)
             {
                 EntryID = Guid.NewGuid().ToString("N").ToUpper();
-                if (!(this is MailItem))
-                {
-                    MoveTo(Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts));
-                }
             }
-            else if (folder != null)
+            if (!(this is MailItem))
             {
-                folder.Items.Change(this);
+                MoveTo(Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts));
             }
         }
 

@@ -1,0 +1,111 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Extensibility;
+using Microsoft.Office.Core;
+using OutlookHost;
+using SybeRex.OutlookPlugin.ContactManagement_En;
+using SybeRex.OutlookPlugIn.PluginFramework;
+using SybeRex.OutlookPlugIn.WindowsHost_En;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace SybeRex.OutlookPlugIn.Tests
+{
+    /// <summary>
+    /// Does Outlook's part as the stand-in host does: a stand-in Outlook holding the host's sample
+    /// data, with Connect loaded by OnConnection and OnStartupComplete. The settings and the empty
+    /// customer file are put in place first, as the installer does, and the trial starts anew.
+    /// </summary>
+    public sealed class HostedAddIn : IDisposable
+    {
+        private static Process outlookProcess;
+
+        public readonly Outlook.Application Outlook = new Outlook.Application();
+        public readonly Connect Connect = new Connect();
+        public readonly string BizMasterFolder;
+
+        public HostedAddIn()
+        {
+            StartOutlookProcess();
+            BizMasterFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SybeRex", "BizMaster");
+            Directory.CreateDirectory(BizMasterFolder);
+            foreach (string shipped in Directory.GetFiles(TestEnvironment.ShippedFolder))
+            {
+                File.Copy(shipped, Path.Combine(BizMasterFolder, Path.GetFileName(shipped)), true);
+            }
+            File.Delete(TestEnvironment.TrialFile);
+            StandInData.Fill(Outlook, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "outlook-data.xml"));
+            Start(Connect);
+            // The frequencies are kept for the whole process; this Outlook has other mails.
+            DataService.Timeslot1Contactfreq.Clear();
+            DataService.Timeslot2Contactfreq.Clear();
+            DataService.Timeslot3Contactfreq.Clear();
+        }
+
+        public CommandBars CommandBars
+        {
+            get { return Outlook.ActiveExplorer().CommandBars; }
+        }
+
+        public IOLDataService DataService
+        {
+            get { return (IOLDataService)Connect.GetService(typeof(IOLDataService)); }
+        }
+
+        public string CustomerFile
+        {
+            get { return Path.Combine(BizMasterFolder, "customer.dat"); }
+        }
+
+        public void Start(Connect addIn)
+        {
+            Array custom = new object[0];
+            addIn.OnConnection(Outlook, ext_ConnectMode.ext_cm_Startup, addIn, ref custom);
+            addIn.OnStartupComplete(ref custom);
+        }
+
+        /// <summary>
+        /// Clicks the BizMaster button, then "Try It" on the trial dialog.
+        /// </summary>
+        public ContactDistForm OpenMainWindow()
+        {
+            ((CommandBarButton)CommandBars["Standard"].FindControl(Type.Missing, Type.Missing, "OLCMSToolbtn_EN", true, true)).Execute();
+            ((Button)OpenForm<TrialMessage>().Controls["buttonXPTry"]).PerformClick();
+            return OpenForm<ContactDistForm>();
+        }
+
+        public static T OpenForm<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().Single();
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        public void Dispose()
+        {
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+            {
+                Application.OpenForms[i].Close();
+            }
+        }
+
+        /// <summary>
+        /// The add-in starts only where a process named outlook runs.
+        /// </summary>
+        private static void StartOutlookProcess()
+        {
+            if (outlookProcess == null)
+            {
+                string program = Path.Combine(TestEnvironment.Home, "outlook");
+                File.Copy("/bin/sleep", program);
+                outlookProcess = Process.Start(program, "3600");
+                AppDomain.CurrentDomain.ProcessExit += delegate { outlookProcess.Kill(); };
+            }
+        }
+    }
+}
