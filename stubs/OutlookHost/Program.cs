@@ -38,8 +38,8 @@ namespace OutlookHost
     }
 
     /// <summary>
-    /// The explorer window: its menu bar and Standard toolbar show the command bar controls as
-    /// menu items and buttons that call Execute().
+    /// The explorer window: File > Exit closes Outlook; its menu bar and Standard toolbar show the
+    /// command bar controls as menu items and buttons that call Execute().
     /// </summary>
     public class OutlookWindow : Form
     {
@@ -49,6 +49,9 @@ namespace OutlookHost
             Width = 640;
             Height = 400;
             MenuStrip menu = new MenuStrip();
+            ToolStripMenuItem file = new ToolStripMenuItem("File");
+            file.DropDownItems.Add("Exit", null, delegate { Close(); });
+            menu.Items.Add(file);
             AddControls(menu.Items, commandBars.ActiveMenuBar.Controls, true);
             ToolStrip standard = new ToolStrip();
             AddControls(standard.Items, commandBars["Standard"].Controls, false);
