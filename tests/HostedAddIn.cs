@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Extensibility;
 using Microsoft.Office.Core;
@@ -84,6 +85,55 @@ namespace SybeRex.OutlookPlugIn.Tests
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Raises a control's protected On... event method, as the user's click or drop does.
+        /// </summary>
+        public static void Raise(object control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
+        /// Answers the next message box with the given button, and returns its caption.
+        /// </summary>
+        public static Func<string> Answer(DialogResult answer)
+        {
+            string shown = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    timer.Stop();
+                    shown = box.Text;
+                    box.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            return delegate { timer.Stop(); return shown; };
+        }
+
+        /// <summary>
+        /// What the stand-in prints while the action runs: a line for each item it displays.
+        /// </summary>
+        public static string Output(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
         }
 
         public void Dispose()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using SybeRex.OutlookPlugIn.PluginFramework;
 using Xunit;
@@ -25,6 +26,78 @@ namespace SybeRex.OutlookPlugIn.Tests
                 values.Add(node.Value ?? node.InnerText);
             }
             return values;
+        }
+
+        private static Outlook.DistListItem NewGroup(Outlook.Application outlook, string name)
+        {
+            Outlook.DistListItem group = (Outlook.DistListItem)outlook.CreateItem(Outlook.OlItemType.olDistributionListItem);
+            group.DLName = name;
+            group.Save();
+            return group;
+        }
+
+        private static OLDataService Load(Outlook.Application outlook, out string path)
+        {
+            path = TestEnvironment.FreshCustomerFile();
+            OLDataService service = new OLDataService(new FrameworkHost(outlook));
+            service.InitialOLData(path);
+            return service;
+        }
+
+        [Fact]
+        public void FirstLoadWithNoGroupsInOutlookCreatesEveryDefaultGroup()
+        {
+            Outlook.Application outlook = new Outlook.Application();
+            NewContact(outlook, "Ann Archer", "ann@example.com");
+            string path;
+
+            OLDataService service = Load(outlook, out path);
+
+            XmlDocument saved = new XmlDocument();
+            saved.Load(path);
+            Assert.Equal(new[] { "10", "30", "60" }, Values(saved, "/OutlookData/LocalDistributionList/Distribution/@Name"));
+            Assert.DoesNotContain(string.Empty, service.Get10_30_60GroupIds());
+        }
+
+        [Fact]
+        public void AGroupIsNeverNestedInItselfNorInOneOfItsSubGroups()
+        {
+            Outlook.Application outlook = new Outlook.Application();
+            NewGroup(outlook, "Friends");
+            NewGroup(outlook, "Work");
+            string path;
+            OLDataService service = Load(outlook, out path);
+            OLDistribution friends = service.DistlistRLEntitiesList.Single(d => d.DistName == "Friends");
+            OLDistribution work = service.DistlistRLEntitiesList.Single(d => d.DistName == "Work");
+
+            Assert.False(service.AddDistListToDistListObj(friends, friends));
+            Assert.True(service.AddDistListToDistListObj(friends, work));
+            Assert.False(service.AddDistListToDistListObj(friends, work));
+            Assert.False(service.AddDistListToDistListObj(work, friends));
+            Assert.True(service.RemoveDistListFromDistListObj(friends, work));
+            Assert.False(service.RemoveDistListFromDistListObj(friends, work));
+        }
+
+        [Fact]
+        public void AGroupDeletedInOutlookLeavesTheFileAndTheLaterGroupsMoveUp()
+        {
+            Outlook.Application outlook = new Outlook.Application();
+            NewGroup(outlook, "Friends");
+            NewGroup(outlook, "Work");
+            string path;
+            OLDataService service = Load(outlook, out path);
+            string deleted = null;
+            service.OLDataDistChanged += (id, change) => deleted = change == Opptype.ol_del ? id : null;
+            Outlook.DistListItem thirty = service.ReturnDistListItemByEntryID(service.Get10_30_60GroupIds()[1]);
+
+            thirty.Delete();
+
+            XmlDocument saved = new XmlDocument();
+            saved.Load(path);
+            Assert.Equal(thirty.EntryID, deleted);
+            Assert.Equal(new[] { "Friends", "Work", "10", "60" }, Values(saved, "/OutlookData/LocalDistributionList/Distribution/@Name"));
+            Assert.Equal(new[] { "3", "4", "1", "2" }, Values(saved, "/OutlookData/LocalDistributionList/Distribution/@OrderIndex"));
+            Assert.Empty(Values(saved, "/OutlookData/DistributionList/Distribution[@Name='30']"));
         }
 
         [Fact]

@@ -144,7 +144,9 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         {
             // A rebuild replaces every node, so expansion state is lost and callers expand the
             // groups they need afterwards. Node references held in fields still point at the
-            // detached old nodes, whose Name, Text and Tag stay readable.
+            // detached old nodes, whose Name, Text and Tag stay readable. The selection is dropped
+            // first: Mono, unlike .NET, raises AfterSelect for each selected node that Clear removes.
+            this.treeViewGroupdata.SelectedNode = null;
             this.treeViewGroupdata.Nodes.Clear();
             allDistListItems = CMSPlugin.olDataService.DistlistRLEntitiesList;
             TreeNode tmpDisNode;
@@ -554,7 +556,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                 else if (tn.Tag is OLContact && (tn.Tag as OLContact).CEntryID == delEntryId)
                 {
                     (curNode.Tag as OLDistribution).ContactMembers.Remove(tn.Tag as OLContact);
-                    treeViewGroupdata.Nodes.Remove(tn);
+                    // As .NET's Nodes.Remove does for a node of any level (Mono's only removes top-level ones).
+                    tn.Remove();
                 }
             }
         }

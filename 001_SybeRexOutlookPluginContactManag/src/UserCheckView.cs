@@ -922,6 +922,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                             {
                                 DataGridContractView.Rows.Remove(tempRow);
                                 this.UpdateContactGroupSumInfo();
+                                // Under Mono the row collection can't be enumerated further once changed.
+                                break;
                             }
                         }
                     }
@@ -1457,6 +1459,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
                         // The rate number is shown as a tooltip suffix on the rate icon.
                         this.toolTipWSend.SetToolTip(this.CRatePictureBox, CMSPlugin.localizationService.OtherVisualLang["UserCheckView_RataInfo"] + conRate.ToString());
+                        this.CRatePictureBox.Image = ContactDistForm.ReturnRateImageByInt(conRate);
+                        this.CRatePictureBox.Visible = true;
 
                     }
 

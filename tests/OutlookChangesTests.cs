@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using SybeRex.OutlookPlugin.ContactManagement_En;
+using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace SybeRex.OutlookPlugIn.Tests
+{
+    /// <summary>
+    /// Contacts, groups and mails changed on Outlook's side while the main window is open.
+    /// </summary>
+    public class OutlookChangesTests : IDisposable
+    {
+        private readonly HostedAddIn host = new HostedAddIn();
+        private readonly ContactDistForm form;
+        private readonly DataGridView grid;
+        private readonly TreeView tree;
+
+        public OutlookChangesTests()
+        {
+            form = host.OpenMainWindow();
+            grid = HostedAddIn.Find<DataGridView>(form, "DataGridContractView");
+            tree = HostedAddIn.Find<TreeView>(form, "treeViewGroupdata");
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+        }
+
+        /// <summary>
+        /// Clicks a toolbar button that opens a new Outlook item, and returns the item's inspector.
+        /// </summary>
+        private Form OpenNew(string button)
+        {
+            ((ToolStripButton)HostedAddIn.Find<ToolStrip>(form, "OppToolStrip").Items[button]).PerformClick();
+            return Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "Inspector");
+        }
+
+        private static void Press(Form inspector, string button)
+        {
+            ((Button)inspector.Controls.Find(button, true).Single()).PerformClick();
+        }
+
+        private static T Item<T>(Form inspector)
+        {
+            return (T)inspector.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+        }
+
+        private string[] Rows()
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+        }
+
+        private string[] Columns()
+        {
+            return grid.Columns.Cast<DataGridViewColumn>().Skip(1).Select(c => c.HeaderText).ToArray();
+        }
+
+        private string[] Saved(string xpath)
+        {
+            XmlDocument saved = new XmlDocument();
+            saved.Load(host.CustomerFile);
+            return saved.SelectNodes(xpath).Cast<XmlNode>().Select(n => n.InnerText).ToArray();
+        }
+
+        [Fact]
+        public void AContactSavedFromItsInspectorJoinsTheFileAndTheContactsTab()
+        {
+            Form inspector = OpenNew("NewContactToolStripButton");
+            Outlook.ContactItem contact = Item<Outlook.ContactItem>(inspector);
+            contact.FullName = "Fay Fisher";
+            contact.Email1Address = "fay@fisher.example";
+
+            Press(inspector, "Save");
+
+            Assert.Equal(new[] { "Ann Archer", "Bob Baker", "Carol Cooper", "Dan Dyer", "Eve Evans", "Fay Fisher" }, Rows());
+            Assert.Contains("Fay Fisher", Saved("/OutlookData/LocalContactList/Contact/CName"));
+        }
+
+        [Fact]
+        public void AContactChangedAndThenDeletedInOutlookChangesAndLeavesBothTabs()
+        {
+            Outlook.ContactItem bob = (Outlook.ContactItem)host.Outlook.GetNamespace("MAPI").GetItemFromID(((SybeRex.OutlookPlugIn.PluginFramework.OLContact)tree.Nodes["Suppliers"].Nodes[0].Tag).CEntryID, null);
+
+            bob.FullName = "Robert Baker";
+            bob.Save();
+
+            Assert.Contains("Robert Baker", Rows());
+            Assert.Equal("Robert Baker", tree.Nodes["Suppliers"].Nodes[0].Text);
+            Assert.Equal(2, Saved("//Contact[CName='Robert Baker']").Length);
+
+            bob.Delete();
+
+            Assert.DoesNotContain("Robert Baker", Rows());
+            Assert.Empty(tree.Nodes["Suppliers"].Nodes);
+            Assert.Empty(Saved("//Contact[CName='Robert Baker']"));
+        }
+
+        [Fact]
+        public void AGroupSavedChangedAndDeletedInOutlookComesChangesAndGoesInBothTabs()
+        {
+            Form inspector = OpenNew("NewGroupToolStripButton");
+            Outlook.DistListItem group = Item<Outlook.DistListItem>(inspector);
+            group.DLName = "Partners";
+
+            Press(inspector, "Save");
+
+            Assert.Equal(new[] { "10", "30", "60", "Customers", "Suppliers", "Partners" }, Columns());
+            Assert.NotNull(tree.Nodes["Partners"]);
+
+            group.DLName = "Key Partners";
+            group.Save();
+
+            Assert.Equal("Key Partners", Columns().Last());
+            Assert.NotNull(tree.Nodes["Key Partners"]);
+            Assert.Equal(new[] { "Key Partners" }, Saved("/OutlookData/LocalDistributionList/Distribution[@OrderIndex='6']/@Name"));
+
+            group.Delete();
+
+            Assert.Equal(new[] { "10", "30", "60", "Customers", "Suppliers" }, Columns());
+            Assert.Null(tree.Nodes["Key Partners"]);
+            Assert.Empty(Saved("//Distribution[@Name='Key Partners']"));
+        }
+
+        [Fact]
+        public void AMailSentToAContactRaisesItsCount()
+        {
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Form inspector = OpenNew("WSendToolStripButton");
+
+            Press(inspector, "Send");
+
+            Assert.Equal(new[] { "1" }, Saved("/OutlookData/LocalContactList/Contact[CName='Ann Archer']/CHotnum"));
+            Assert.Equal(new[] { "0" }, Saved("/OutlookData/LocalContactList/Contact[CName='Bob Baker']/CHotnum"));
+        }
+    }
+}
