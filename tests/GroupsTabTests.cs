@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -188,10 +189,10 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Equal("Display group: Suppliers (1 members)", shown.Trim());
 
             tree.SelectedNode = tree.Nodes["Suppliers"].Nodes[0];
-            Func<string> asked = HostedAddIn.Answer(DialogResult.Yes);
+            Func<List<string>> asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.Yes));
             ((ToolStripButton)Tool("DeleteToolStripButton")).PerformClick();
 
-            Assert.Equal("Delete Contact", asked());
+            Assert.Equal(new[] { "Delete Contact" }, asked());
             Assert.Empty(Children("Suppliers"));
             Assert.DoesNotContain("Bob Baker", HostedAddIn.Find<DataGridView>(form, "DataGridContractView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
             Assert.Empty(Saved("//Contact[CName='Bob Baker']"));

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,6 +23,7 @@ namespace SybeRex.OutlookPlugIn.Tests
     public sealed class HostedAddIn : IDisposable
     {
         private static Process outlookProcess;
+        private static List<Timer> expecting = new List<Timer>();
 
         public readonly Outlook.Application Outlook = new Outlook.Application();
         public readonly Connect Connect = new Connect();
@@ -96,25 +98,40 @@ namespace SybeRex.OutlookPlugIn.Tests
         }
 
         /// <summary>
-        /// Answers the next message box with the given button, and returns its caption.
+        /// Handles the dialogs that the next action opens, a step a dialog in their order, and
+        /// returns the captions of those handled. A step acts on the top form when it is the one
+        /// it waits for; the action runs from the message loop, so that it may open another.
         /// </summary>
-        public static Func<string> Answer(DialogResult answer)
+        public static Func<List<string>> Expect(params Func<Form, Action>[] steps)
         {
-            string shown = null;
+            List<string> handled = new List<string>();
+            Form last = null;
             Timer timer = new Timer();
+            expecting.Add(timer);
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null)
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
+                Action act = top != null && top != last && handled.Count < steps.Length ? steps[handled.Count](top) : null;
+                if (act != null)
                 {
-                    timer.Stop();
-                    shown = box.Text;
-                    box.DialogResult = answer;
+                    last = top;
+                    handled.Add(top.Text);
+                    top.BeginInvoke(act);
                 }
             };
             timer.Start();
-            return delegate { timer.Stop(); return shown; };
+            return delegate { timer.Stop(); return handled; };
+        }
+
+        public static Func<Form, Action> Box(DialogResult answer)
+        {
+            return f => f.GetType().Name == "MessageBoxForm" ? (Action)(() => f.DialogResult = answer) : null;
+        }
+
+        public static Func<Form, Action> On<T>(Action<T> act) where T : Form
+        {
+            return f => f is T ? (Action)(() => act((T)f)) : null;
         }
 
         /// <summary>
@@ -138,6 +155,8 @@ namespace SybeRex.OutlookPlugIn.Tests
 
         public void Dispose()
         {
+            expecting.ForEach(timer => timer.Stop());
+            expecting.Clear();
             for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
             {
                 Application.OpenForms[i].Close();

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.Design;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -27,6 +28,28 @@ namespace SybeRex.OutlookPlugIn.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Microsoft", "Outlook"));
+            // The desktop's handler for web addresses notes each address it is given.
+            string bin = Directory.CreateDirectory(Path.Combine(Home, "bin")).FullName;
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + Opened + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        public static readonly string Opened = Path.Combine(Home, "opened.txt");
+
+        /// <summary>
+        /// The addresses that the desktop's handler is given while the action runs.
+        /// </summary>
+        public static string[] OpenedBy(Action action)
+        {
+            File.Delete(Opened);
+            action();
+            for (int wait = 0; wait < 50 && !File.Exists(Opened); wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            System.Threading.Thread.Sleep(100);
+            return File.Exists(Opened) ? File.ReadAllLines(Opened) : new string[0];
         }
 
         public static string TrialFile

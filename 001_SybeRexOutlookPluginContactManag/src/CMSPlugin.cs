@@ -56,6 +56,22 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             }
         }
 
+        /// <summary>
+        /// Opens a web address with the desktop's handler. Mono's Process.Start can't hand an
+        /// address to it, so there xdg-open gets the address.
+        /// </summary>
+        public static void OpenAddress(string address)
+        {
+            if (System.Type.GetType("Mono.Runtime") != null)
+            {
+                System.Diagnostics.Process.Start("xdg-open", address);
+            }
+            else
+            {
+                System.Diagnostics.Process.Start(address);
+            }
+        }
+
 
     }
 }

@@ -1022,12 +1022,12 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         {
             // The target comes from the language pack and is opened by the shell's default handler
             // for that string.
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_WebSite]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_WebSite]);
         }
 
         private void FeedBackToolStripButton_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_Contactus]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_Contactus]);
         }
 
         private void ExitToolStripButton_Click(object sender, EventArgs e)
@@ -1081,12 +1081,12 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
         private void SupportToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_WebSite_103060QS]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_WebSite_103060QS]);
         }
 
         private void FeedbackToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_Contactus]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang[LocalizationKeys.ContactDistForm_Contactus]);
         }
 
         private void AboutToolStripMenuItem_Click(object sender, EventArgs e)

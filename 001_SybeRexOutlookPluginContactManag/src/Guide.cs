@@ -121,34 +121,34 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         private void pictureBoxCart_Click(object sender, EventArgs e)
         {
             // The shell opens the localized string, so each language can point to its own page.
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060Buy"]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060Buy"]);
         }
 
         private void pictureBoxComments_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_Contactus"]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_Contactus"]);
         }
 
         private void pictureBoxHelp_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060QS"]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060QS"]);
         }
 
         private void pictureBoxWeb_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite"]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite"]);
         }
 
         private void pictureBoxBizmaster_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060"]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060"]);
         }
 
         private void labelClickProduct_Click(object sender, EventArgs e)
         {
             // This opens the same page as the picture box beside it, so the label and the icon act
             // as one link.
-            System.Diagnostics.Process.Start(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060"]);
+            CMSPlugin.OpenAddress(CMSPlugin.localizationService.OtherVisualLang["ContactDistForm_WebSite_103060"]);
         }
     }
 }

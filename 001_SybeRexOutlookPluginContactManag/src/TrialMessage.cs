@@ -234,7 +234,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
 	private void linkLabelBuyit_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
       {
-		System.Diagnostics.Process.Start("http://syberex.example/Purchase/price.aspx" );
+		CMSPlugin.OpenAddress("http://syberex.example/Purchase/price.aspx" );
       }
 
   }

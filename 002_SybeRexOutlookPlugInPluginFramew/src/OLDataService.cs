@@ -349,7 +349,10 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
 
             // Stale and deleted entries are first corrected or removed against Outlook. Only after
             // that are missing Outlook items inserted, so a freshly inserted item is never
-            // compared again in the same pass.
+            // compared again in the same pass. The Outlook item lists are read afresh for it, so
+            // that items added to Outlook since they were last read are inserted too.
+            this.contactItemList.Clear();
+            this.distlistItemList.Clear();
             this.BizMasterCompareLocalOutlookDatas();
             this.LocalCompareBizMasterOutlookDatas();
 

@@ -52,11 +52,19 @@ namespace Microsoft.Office.Interop.Outlook
         }
 
         /// <summary>
-        /// Moves the item into Deleted Items, whose ItemAdd fires.
+        /// Moves the item into Deleted Items, whose ItemAdd fires; an item already there is
+        /// deleted for good.
         /// </summary>
         public void Delete()
         {
-            MoveTo(Session.GetDefaultFolder(OlDefaultFolders.olFolderDeletedItems));
+            MAPIFolder deletedItems = Session.GetDefaultFolder(OlDefaultFolders.olFolderDeletedItems);
+            if (folder == deletedItems)
+            {
+                folder.Items.List.Remove(this);
+                folder = null;
+                return;
+            }
+            MoveTo(deletedItems);
         }
 
         /// <summary>
