@@ -180,7 +180,7 @@ namespace SybeRex.OutlookPlugIn.Tests
         }
 
         [Fact]
-        public void TheSelectedGroupIsOpenedInOutlookAndTheSelectedContactDeletedThere()
+        public void TheSelectedGroupIsOpenedInOutlookAndTheSelectedContactAndGroupDeletedThere()
         {
             tree.SelectedNode = tree.Nodes["Suppliers"];
 
@@ -196,6 +196,15 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Empty(Children("Suppliers"));
             Assert.DoesNotContain("Bob Baker", HostedAddIn.Find<DataGridView>(form, "DataGridContractView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
             Assert.Empty(Saved("//Contact[CName='Bob Baker']"));
+
+            tree.SelectedNode = tree.Nodes["Suppliers"];
+            asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.Yes));
+            ((ToolStripButton)Tool("DeleteToolStripButton")).PerformClick();
+
+            Assert.Equal(new[] { "Delete Group" }, asked());
+            Assert.Null(tree.Nodes["Suppliers"]);
+            Assert.DoesNotContain("Suppliers", HostedAddIn.Find<DataGridView>(form, "DataGridContractView").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+            Assert.Empty(Saved("//Distribution[@Name='Suppliers']"));
         }
     }
 }
