@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using SybeRex.OutlookPlugin.ContactManagement_En;
 using SybeRex.OutlookPlugIn.PluginFramework;
 using SybeRex.OutlookPlugIn.Visual;
@@ -40,7 +39,7 @@ namespace SybeRex.OutlookPlugIn.Tests
 
         private ToolStripItem Tool(string name)
         {
-            return HostedAddIn.Find<ToolStrip>(form, "OppToolStrip").Items[name];
+            return HostedAddIn.Tool(form, name);
         }
 
         private ToolStripItem Menu(string name)
@@ -66,13 +65,6 @@ namespace SybeRex.OutlookPlugIn.Tests
         private string[] VisibleRows()
         {
             return grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[0].Value).ToArray();
-        }
-
-        private string Saved(string xpath)
-        {
-            XmlDocument saved = new XmlDocument();
-            saved.Load(host.CustomerFile);
-            return string.Join("|", saved.SelectNodes(xpath).Cast<XmlNode>().Select(n => n.InnerText));
         }
 
         [Fact]
@@ -223,7 +215,7 @@ namespace SybeRex.OutlookPlugIn.Tests
 
             Menu("ImportToolStripMenuItem").PerformClick();
 
-            Assert.Equal("Ann Archer|Bob Baker|Carol Cooper|Dan Dyer|Fay Fisher", Saved("/OutlookData/LocalContactList/Contact/CName"));
+            Assert.Equal(new[] { "Ann Archer", "Bob Baker", "Carol Cooper", "Dan Dyer", "Fay Fisher" }, host.Saved("/OutlookData/LocalContactList/Contact/CName"));
             Assert.Empty(Application.OpenForms.OfType<ImportFile>());
         }
 
@@ -248,15 +240,15 @@ namespace SybeRex.OutlookPlugIn.Tests
         public void InitialDataAsksThenImportsTheCustomerDataAgainFromOutlook()
         {
             HostedAddIn.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(1, 2));
-            Assert.Equal("Carol Cooper", Saved("/OutlookData/DistributionList/Distribution[@Name='10']/Contact/CName"));
+            Assert.Equal(new[] { "Carol Cooper" }, host.Saved("/OutlookData/DistributionList/Distribution[@Name='10']/Contact/CName"));
             Func<List<string>> asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.Yes), HostedAddIn.Box(DialogResult.OK));
 
             Menu("InitialDataToolStripMenuItem").PerformClick();
 
             Assert.Equal(new[] { "Initial Data", "Initial Data" }, asked());
             Assert.Empty(Application.OpenForms.OfType<ContactDistForm>());
-            Assert.Equal("", Saved("/OutlookData/DistributionList/Distribution[@Name='10']/Contact/CName"));
-            Assert.Equal("Ann Archer|Dan Dyer", Saved("/OutlookData/DistributionList/Distribution[@Name='Customers']/Contact/CName"));
+            Assert.Empty(host.Saved("/OutlookData/DistributionList/Distribution[@Name='10']/Contact/CName"));
+            Assert.Equal(new[] { "Ann Archer", "Dan Dyer" }, host.Saved("/OutlookData/DistributionList/Distribution[@Name='Customers']/Contact/CName"));
         }
 
         [Fact]

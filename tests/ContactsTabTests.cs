@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
 using SybeRex.OutlookPlugin.ContactManagement_En;
 using Xunit;
 
@@ -47,21 +46,18 @@ namespace SybeRex.OutlookPlugIn.Tests
                 ContactDistForm form = host.OpenMainWindow();
                 DataGridView grid = Grid(form);
                 TreeView tree = HostedAddIn.Find<TreeView>(form, "treeViewGroupdata");
-                XmlDocument saved = new XmlDocument();
 
                 HostedAddIn.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(1, 2));
 
                 Assert.Equal("P", grid.Rows[2].Cells[1].Value);
-                saved.Load(host.CustomerFile);
-                Assert.Equal("Carol Cooper", saved.SelectSingleNode("/OutlookData/DistributionList/Distribution[@Name='10']/Contact/CName").InnerText);
+                Assert.Equal(new[] { "Carol Cooper" }, host.Saved("/OutlookData/DistributionList/Distribution[@Name='10']/Contact/CName"));
                 Assert.Equal(new[] { "Carol Cooper" }, tree.Nodes["10"].Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal("Carol Cooper was added to 10", HostedAddIn.Find<StatusStrip>(form, "CMStatusStrip").Items[0].Text);
 
                 HostedAddIn.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(1, 2));
 
                 Assert.Null(grid.Rows[2].Cells[1].Value);
-                saved.Load(host.CustomerFile);
-                Assert.Null(saved.SelectSingleNode("/OutlookData/DistributionList/Distribution[@Name='10']/Contact"));
+                Assert.Empty(host.Saved("/OutlookData/DistributionList/Distribution[@Name='10']/Contact"));
                 Assert.Empty(tree.Nodes["10"].Nodes);
                 Assert.Equal("Carol Cooper was removed from 10", HostedAddIn.Find<StatusStrip>(form, "CMStatusStrip").Items[0].Text);
             }

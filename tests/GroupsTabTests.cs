@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
 using SybeRex.OutlookPlugin.ContactManagement_En;
 using SybeRex.OutlookPlugIn.PluginFramework;
 using Xunit;
@@ -34,7 +33,7 @@ namespace SybeRex.OutlookPlugIn.Tests
 
         private ToolStripItem Tool(string name)
         {
-            return HostedAddIn.Find<ToolStrip>(form, "OppToolStrip").Items[name];
+            return HostedAddIn.Tool(form, name);
         }
 
         private void Search(string text)
@@ -63,13 +62,6 @@ namespace SybeRex.OutlookPlugIn.Tests
             DataGridView grid = HostedAddIn.Find<DataGridView>(form, "DataGridContractView");
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == contact);
             return row.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == group).Index].Value;
-        }
-
-        private XmlNodeList Saved(string xpath)
-        {
-            XmlDocument saved = new XmlDocument();
-            saved.Load(host.CustomerFile);
-            return saved.SelectNodes(xpath);
         }
 
         private void Drop(object data, TreeNode target)
@@ -125,7 +117,7 @@ namespace SybeRex.OutlookPlugIn.Tests
             Drop(contacts.Rows[2], tree.Nodes["30"]);
 
             Assert.Equal(new[] { "Carol Cooper" }, Children("30"));
-            Assert.Equal(1, Saved("/OutlookData/DistributionList/Distribution[@Name='30']/Contact[CName='Carol Cooper']").Count);
+            Assert.Equal(1, host.Saved("/OutlookData/DistributionList/Distribution[@Name='30']/Contact[CName='Carol Cooper']").Length);
 
             HostedAddIn.Raise(contacts, "OnCellClick", new DataGridViewCellEventArgs(2, 2));
 
@@ -171,7 +163,7 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Empty(Children("Customers"));
             Assert.Null(GridCell("Dan Dyer", "Customers"));
             Assert.Equal("Dan Dyer was removed from Customers", Status());
-            Assert.Empty(Saved("/OutlookData/DistributionList/Distribution[@Name='Customers']/Contact"));
+            Assert.Empty(host.Saved("/OutlookData/DistributionList/Distribution[@Name='Customers']/Contact"));
 
             tree.SelectedNode = tree.Nodes["Suppliers"];
             HostedAddIn.Raise(HostedAddIn.Find<PictureBox>(form.treeViewColumns1, "pictureBoxRemove"), "OnClick", EventArgs.Empty);
@@ -195,7 +187,7 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Equal(new[] { "Delete Contact" }, asked());
             Assert.Empty(Children("Suppliers"));
             Assert.DoesNotContain("Bob Baker", HostedAddIn.Find<DataGridView>(form, "DataGridContractView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-            Assert.Empty(Saved("//Contact[CName='Bob Baker']"));
+            Assert.Empty(host.Saved("//Contact[CName='Bob Baker']"));
 
             tree.SelectedNode = tree.Nodes["Suppliers"];
             asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.Yes));
@@ -204,7 +196,7 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Equal(new[] { "Delete Group" }, asked());
             Assert.Null(tree.Nodes["Suppliers"]);
             Assert.DoesNotContain("Suppliers", HostedAddIn.Find<DataGridView>(form, "DataGridContractView").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
-            Assert.Empty(Saved("//Distribution[@Name='Suppliers']"));
+            Assert.Empty(host.Saved("//Distribution[@Name='Suppliers']"));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Extensibility;
 using Microsoft.Office.Core;
 using OutlookHost;
@@ -77,6 +78,21 @@ namespace SybeRex.OutlookPlugIn.Tests
             ((CommandBarButton)CommandBars["Standard"].FindControl(Type.Missing, Type.Missing, "OLCMSToolbtn_EN", true, true)).Execute();
             ((Button)OpenForm<TrialMessage>().Controls["buttonXPTry"]).PerformClick();
             return OpenForm<ContactDistForm>();
+        }
+
+        /// <summary>
+        /// The texts of the nodes that the xpath selects in the customer file as saved.
+        /// </summary>
+        public string[] Saved(string xpath)
+        {
+            XmlDocument saved = new XmlDocument();
+            saved.Load(CustomerFile);
+            return saved.SelectNodes(xpath).Cast<XmlNode>().Select(n => n.Value ?? n.InnerText).ToArray();
+        }
+
+        public static ToolStripItem Tool(ContactDistForm form, string name)
+        {
+            return Find<ToolStrip>(form, "OppToolStrip").Items[name];
         }
 
         public static T OpenForm<T>() where T : Form

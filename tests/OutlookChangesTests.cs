@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
 using SybeRex.OutlookPlugin.ContactManagement_En;
 using Xunit;
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -35,7 +34,7 @@ namespace SybeRex.OutlookPlugIn.Tests
         /// </summary>
         private Form OpenNew(string button)
         {
-            ((ToolStripButton)HostedAddIn.Find<ToolStrip>(form, "OppToolStrip").Items[button]).PerformClick();
+            ((ToolStripButton)HostedAddIn.Tool(form, button)).PerformClick();
             return Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "Inspector");
         }
 
@@ -59,13 +58,6 @@ namespace SybeRex.OutlookPlugIn.Tests
             return grid.Columns.Cast<DataGridViewColumn>().Skip(1).Select(c => c.HeaderText).ToArray();
         }
 
-        private string[] Saved(string xpath)
-        {
-            XmlDocument saved = new XmlDocument();
-            saved.Load(host.CustomerFile);
-            return saved.SelectNodes(xpath).Cast<XmlNode>().Select(n => n.InnerText).ToArray();
-        }
-
         [Fact]
         public void AContactSavedFromItsInspectorJoinsTheFileAndTheContactsTab()
         {
@@ -77,7 +69,7 @@ namespace SybeRex.OutlookPlugIn.Tests
             Press(inspector, "Save");
 
             Assert.Equal(new[] { "Ann Archer", "Bob Baker", "Carol Cooper", "Dan Dyer", "Eve Evans", "Fay Fisher" }, Rows());
-            Assert.Contains("Fay Fisher", Saved("/OutlookData/LocalContactList/Contact/CName"));
+            Assert.Contains("Fay Fisher", host.Saved("/OutlookData/LocalContactList/Contact/CName"));
         }
 
         [Fact]
@@ -90,13 +82,13 @@ namespace SybeRex.OutlookPlugIn.Tests
 
             Assert.Contains("Robert Baker", Rows());
             Assert.Equal("Robert Baker", tree.Nodes["Suppliers"].Nodes[0].Text);
-            Assert.Equal(2, Saved("//Contact[CName='Robert Baker']").Length);
+            Assert.Equal(2, host.Saved("//Contact[CName='Robert Baker']").Length);
 
             bob.Delete();
 
             Assert.DoesNotContain("Robert Baker", Rows());
             Assert.Empty(tree.Nodes["Suppliers"].Nodes);
-            Assert.Empty(Saved("//Contact[CName='Robert Baker']"));
+            Assert.Empty(host.Saved("//Contact[CName='Robert Baker']"));
         }
 
         [Fact]
@@ -116,13 +108,13 @@ namespace SybeRex.OutlookPlugIn.Tests
 
             Assert.Equal("Key Partners", Columns().Last());
             Assert.NotNull(tree.Nodes["Key Partners"]);
-            Assert.Equal(new[] { "Key Partners" }, Saved("/OutlookData/LocalDistributionList/Distribution[@OrderIndex='6']/@Name"));
+            Assert.Equal(new[] { "Key Partners" }, host.Saved("/OutlookData/LocalDistributionList/Distribution[@OrderIndex='6']/@Name"));
 
             group.Delete();
 
             Assert.Equal(new[] { "10", "30", "60", "Customers", "Suppliers" }, Columns());
             Assert.Null(tree.Nodes["Key Partners"]);
-            Assert.Empty(Saved("//Distribution[@Name='Key Partners']"));
+            Assert.Empty(host.Saved("//Distribution[@Name='Key Partners']"));
         }
 
         [Fact]
@@ -133,8 +125,8 @@ namespace SybeRex.OutlookPlugIn.Tests
 
             Press(inspector, "Send");
 
-            Assert.Equal(new[] { "1" }, Saved("/OutlookData/LocalContactList/Contact[CName='Ann Archer']/CHotnum"));
-            Assert.Equal(new[] { "0" }, Saved("/OutlookData/LocalContactList/Contact[CName='Bob Baker']/CHotnum"));
+            Assert.Equal(new[] { "1" }, host.Saved("/OutlookData/LocalContactList/Contact[CName='Ann Archer']/CHotnum"));
+            Assert.Equal(new[] { "0" }, host.Saved("/OutlookData/LocalContactList/Contact[CName='Bob Baker']/CHotnum"));
         }
     }
 }
