@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using SybeRex.OutlookPlugin.ContactManagement_En;
 using SybeRex.OutlookPlugIn.PluginFramework;
 using SybeRex.OutlookPlugIn.Visual;
@@ -207,6 +208,10 @@ namespace SybeRex.OutlookPlugIn.Tests
             deleted.Delete();
             deleted.Delete();
             File.Copy(copy, host.CustomerFile, true);
+            XmlDocument edited = new XmlDocument();
+            edited.Load(copy);
+            edited.SelectSingleNode("/OutlookData/DistributionList/Distribution[@Name='Suppliers']").AppendChild(edited.SelectSingleNode("/OutlookData/LocalContactList/Contact[CName='Carol Cooper']").Clone());
+            edited.Save(copy);
             HostedAddIn.Expect(HostedAddIn.On<ImportFile>(import =>
             {
                 import.Controls.Find("textBoxFileImport", true)[0].Text = copy;
@@ -217,6 +222,11 @@ namespace SybeRex.OutlookPlugIn.Tests
 
             Assert.Equal(new[] { "Ann Archer", "Bob Baker", "Carol Cooper", "Dan Dyer", "Fay Fisher" }, host.Saved("/OutlookData/LocalContactList/Contact/CName"));
             Assert.Empty(Application.OpenForms.OfType<ImportFile>());
+            // The window closes, as after Initial Data, and opens again with the imported groups.
+            Assert.Empty(Application.OpenForms.OfType<ContactDistForm>());
+            Open();
+            Assert.Equal("P", grid.Rows[2].Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Suppliers").Index].Value);
+            Assert.Equal(new[] { "Bob Baker", "Carol Cooper" }, HostedAddIn.Find<TreeView>(form, "treeViewGroupdata").Nodes["Suppliers"].Nodes.Cast<TreeNode>().Select(n => n.Text));
         }
 
         [Fact]

@@ -825,6 +825,11 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             var msgSuc = CMSPlugin.localizationService.DialogLang[LocalizationKeys.CMPlusInitializationDataSucMsg];
 
             MessageBox.Show(msgSuc, titleSuc);
+            CloseForReloadedData();
+        }
+
+        private void CloseForReloadedData()
+        {
             CMSPlugin.olDataService.Timeslot1Contactfreq.Clear();
             CMSPlugin.olDataService.Timeslot2Contactfreq.Clear();
             CMSPlugin.olDataService.Timeslot3Contactfreq.Clear();
@@ -1058,7 +1063,11 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         {
             ImportFile importForm = new ImportFile();
             importForm.StartPosition = FormStartPosition.CenterScreen;
-            importForm.ShowDialog();
+            // A successful import ends as Initial Data's reload does.
+            if (importForm.ShowDialog() == DialogResult.OK)
+            {
+                CloseForReloadedData();
+            }
         }
 
         private void ExportToolStripMenuItem_Click(object sender, EventArgs e)

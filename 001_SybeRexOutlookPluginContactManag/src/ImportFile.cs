@@ -180,7 +180,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 				{
 					CMSPlugin.olDataService.InitialOlDataFromOriDatasource(textBoxFileImport.Text, CMSPlugin.application.OlDataFilePath);
 					labelImportInfo.Text="You have successfully imported BizMaster datas";
-					this.Close();
+					this.DialogResult=DialogResult.OK;
 				}
 				catch
 				{
