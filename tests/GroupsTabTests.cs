@@ -174,6 +174,14 @@ namespace SybeRex.OutlookPlugIn.Tests
         [Fact]
         public void TheSelectedGroupIsOpenedInOutlookAndTheSelectedContactAndGroupDeletedThere()
         {
+            // Bob, then Suppliers (with Bob) into 30: both deletes must also reach 30's copies.
+            Search("");
+            Drop(List("dataGridViewContact").Rows[1], tree.Nodes["30"]);
+            HostedAddIn.Find<TabControl>(form, "krbTabControl1").SelectedIndex = 1;
+            Search("");
+            tree.SelectedNode = tree.Nodes["30"];
+            HostedAddIn.Raise(List("dataGridViewSearchGroup"), "OnCellClick", new DataGridViewCellEventArgs(2, 4));
+            Assert.Equal(2, host.Saved("/OutlookData/DistributionList/Distribution[@Name='30']//Contact[CName='Bob Baker']").Length);
             tree.SelectedNode = tree.Nodes["Suppliers"];
 
             string shown = HostedAddIn.Output(() => ((ToolStripButton)Tool("EditToolStripButton")).PerformClick());

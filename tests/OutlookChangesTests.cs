@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using SybeRex.OutlookPlugin.ContactManagement_En;
+using SybeRex.OutlookPlugIn.PluginFramework;
 using Xunit;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
@@ -94,13 +95,20 @@ namespace SybeRex.OutlookPlugIn.Tests
         [Fact]
         public void AGroupSavedChangedAndDeletedInOutlookComesChangesAndGoesInBothTabs()
         {
+            Outlook.DistListItem customers = (Outlook.DistListItem)host.Outlook.GetNamespace("MAPI").GetItemFromID(((OLDistribution)tree.Nodes["Customers"].Tag).DistEntryID, null);
+            customers.DLName = "Clients";
+            customers.Save();
+
+            // The renamed node keeps the members that its count is drawn from.
+            Assert.Equal(new[] { "Ann Archer", "Dan Dyer" }, ((OLDistribution)tree.Nodes["Clients"].Tag).ContactMembers.Select(c => c.CName));
+
             Form inspector = OpenNew("NewGroupToolStripButton");
             Outlook.DistListItem group = Item<Outlook.DistListItem>(inspector);
             group.DLName = "Partners";
 
             Press(inspector, "Save");
 
-            Assert.Equal(new[] { "10", "30", "60", "Customers", "Suppliers", "Partners" }, Columns());
+            Assert.Equal(new[] { "10", "30", "60", "Clients", "Suppliers", "Partners" }, Columns());
             Assert.NotNull(tree.Nodes["Partners"]);
 
             group.DLName = "Key Partners";
@@ -112,7 +120,7 @@ namespace SybeRex.OutlookPlugIn.Tests
 
             group.Delete();
 
-            Assert.Equal(new[] { "10", "30", "60", "Customers", "Suppliers" }, Columns());
+            Assert.Equal(new[] { "10", "30", "60", "Clients", "Suppliers" }, Columns());
             Assert.Null(tree.Nodes["Key Partners"]);
             Assert.Empty(host.Saved("//Distribution[@Name='Key Partners']"));
         }

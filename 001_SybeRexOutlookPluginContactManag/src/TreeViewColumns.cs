@@ -469,9 +469,9 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                             {
                                 dnode.Name = changedDist.DistName;
                                 dnode.Text = changedDist.DistName;
-                                // The fresh object replaces the Tag, so later draws read its
-                                // current members.
-                                dnode.Tag = changedDist;
+                                // Only the name changes: the Tag keeps the members and
+                                // sub-groups that the count and average are drawn from.
+                                (dnode.Tag as OLDistribution).DistName = changedDist.DistName;
                             }
                             IterateEditChangedDist(dnode, changedDist);
                         }
@@ -501,7 +501,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     {
                         tn.Name = chgdDist.DistName;
                         tn.Text = chgdDist.DistName;
-                        tn.Tag = chgdDist;
+                        (tn.Tag as OLDistribution).DistName = chgdDist.DistName;
                     }
                     IterateEditChangedDist(tn, chgdDist);
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using Microsoft.Office.Interop.Outlook;
 
@@ -2029,7 +2030,8 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
         /// <param name="contactDelete"></param>
         private void DeleteContactObject(string itemDelEntryId, XmlNode fartherNode)
         {
-            foreach (XmlNode childNode in fartherNode)
+            // A copy of the child list: an XmlNode enumerator stops at a removed node.
+            foreach (XmlNode childNode in fartherNode.ChildNodes.Cast<XmlNode>().ToList())
             {
                 XmlElement childNodeE = (XmlElement)childNode;
                 // Only nodes with children are looked at. Group nodes that are not Contact are
@@ -2082,7 +2084,8 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
         /// <param name="distlistDelete"></param>
         private void DeleteDistlistObject(string itemDelEntryId, XmlNode fartherNode)
         {
-            foreach (XmlNode childNode in fartherNode)
+            // A copy of the child list: an XmlNode enumerator stops at a removed node.
+            foreach (XmlNode childNode in fartherNode.ChildNodes.Cast<XmlNode>().ToList())
             {
                 XmlElement childNodeE = (XmlElement)childNode;
                 if (childNodeE.Name == "Distribution")
