@@ -786,6 +786,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         newCol.HeaderText = item.DistName;
                         newCol.Width = 74;
                         newCol.Tag = item;
+                        // Mono opens an editor on a double-click despite EditProgrammatically.
+                        newCol.ReadOnly = true;
                         // New groups are always appended after the existing columns.
                         DataGridContractView.Columns.Insert(DataGridContractView.Columns.Count, newCol);
 
@@ -976,6 +978,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                             newCol.HeaderText = item.DistName;
                             newCol.Width = 74;
                             newCol.Tag = item;
+                            // Mono opens an editor on a double-click despite EditProgrammatically.
+                            newCol.ReadOnly = true;
                             int curColIndex = DataGridContractView.Columns.Add(newCol);
 
                             // Marks every existing row that is a member of this group, so it only
