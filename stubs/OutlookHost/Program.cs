@@ -3,6 +3,7 @@
 // shows an "Outlook" window whose menu and Standard toolbar carry the command bar controls.
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Extensibility;
 using Microsoft.Office.Core;
@@ -34,6 +35,16 @@ namespace OutlookHost
             addIn.OnBeginShutdown(ref custom);
             addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
             StandInData.Save(outlook, storePath);
+            // Outlook's windows, the add-in's among them, end with it: under Mono a form left
+            // undisposed is finalized as the process ends and laid out with fonts already gone.
+            // Those still open are disposed, and the dialogs closed before finalized, while the
+            // fonts are there.
+            foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+            {
+                form.Dispose();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 
