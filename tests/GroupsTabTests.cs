@@ -188,8 +188,24 @@ namespace SybeRex.OutlookPlugIn.Tests
 
             Assert.Equal("Display group: Suppliers (1 members)", shown.Trim());
 
+            // No leaves the contact's frequencies and the group's row in the side list.
             tree.SelectedNode = tree.Nodes["Suppliers"].Nodes[0];
-            Func<List<string>> asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.Yes));
+            string bob = ((OLContact)tree.SelectedNode.Tag).CEntryID;
+            Func<List<string>> asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.No));
+            ((ToolStripButton)Tool("DeleteToolStripButton")).PerformClick();
+
+            Assert.Equal(new[] { "Delete Contact" }, asked());
+            Assert.Equal(1, host.DataService.Timeslot1Contactfreq[bob]);
+
+            tree.SelectedNode = tree.Nodes["Suppliers"];
+            asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.No));
+            ((ToolStripButton)Tool("DeleteToolStripButton")).PerformClick();
+
+            Assert.Equal(new[] { "Delete Group" }, asked());
+            Assert.Contains("Suppliers", List("dataGridViewSearchGroup").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+
+            tree.SelectedNode = tree.Nodes["Suppliers"].Nodes[0];
+            asked = HostedAddIn.Expect(HostedAddIn.Box(DialogResult.Yes));
             ((ToolStripButton)Tool("DeleteToolStripButton")).PerformClick();
 
             Assert.Equal(new[] { "Delete Contact" }, asked());

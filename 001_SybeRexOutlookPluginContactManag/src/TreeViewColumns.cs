@@ -1415,13 +1415,13 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     if (dr == DialogResult.Yes)
                     {
                         outCon.Delete();
+                        if (CMSPlugin.olDataService.Timeslot1Contactfreq.ContainsKey(offCon.CEntryID))
+                        {
+                            CMSPlugin.olDataService.RemoveContactFrequencyFromPeriod(offCon.CEntryID);
+                            ResetCurFreqcyDictionary();
+                        }
                     }
                     outCon = null;
-                    if (CMSPlugin.olDataService.Timeslot1Contactfreq.ContainsKey(offCon.CEntryID))
-                    {
-                        CMSPlugin.olDataService.RemoveContactFrequencyFromPeriod(offCon.CEntryID);
-                        ResetCurFreqcyDictionary();
-                    }
                 }
                 catch
                 {
@@ -1453,9 +1453,9 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                             IterateDeleteDist(dnode, offDist.DistEntryID);
                         }
                         #endregion
+                        AsyncDatagridviewDeleteDistribution(offDist.DistEntryID);
                     }
                     outDist = null;
-                    AsyncDatagridviewDeleteDistribution(offDist.DistEntryID);
                 }
                 catch
                 {
