@@ -790,6 +790,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         newCol.ReadOnly = true;
                         // New groups are always appended after the existing columns.
                         DataGridContractView.Columns.Insert(DataGridContractView.Columns.Count, newCol);
+                        // Mono's Columns.Insert does not repaint the grid, so the new column would not show.
+                        DataGridContractView.Invalidate();
 
                         this.UpdateContactGroupSumInfo();
                     }
