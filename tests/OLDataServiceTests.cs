@@ -98,6 +98,16 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Equal(new[] { "Friends", "Work", "10", "60" }, Values(saved, "/OutlookData/LocalDistributionList/Distribution/@Name"));
             Assert.Equal(new[] { "3", "4", "1", "2" }, Values(saved, "/OutlookData/LocalDistributionList/Distribution/@OrderIndex"));
             Assert.Empty(Values(saved, "/OutlookData/DistributionList/Distribution[@Name='30']"));
+
+            // The next start: a group saved while the add-in was not running is not in the file.
+            Outlook.Application next = new Outlook.Application();
+            Outlook.DistListItem unknown = NewGroup(next, "Suppliers");
+            new OLDataService(new FrameworkHost(next)).InitialOLData(path);
+            string before = System.IO.File.ReadAllText(path);
+
+            unknown.Delete();
+
+            Assert.Equal(before, System.IO.File.ReadAllText(path));
         }
 
         [Fact]

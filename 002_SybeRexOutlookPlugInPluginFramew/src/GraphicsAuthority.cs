@@ -29,11 +29,13 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                     int y1 = random.Next(image.Height);
                     int y2 = random.Next(image.Height);
 
-                    g.DrawLine(new Pen(Color.Black), x1, y1, x2, y2);
+                    g.DrawLine(Pens.Black, x1, y1, x2, y2);
                 }
 
-                Font font = new System.Drawing.Font("Arial", 13, (FontStyle.Bold));
-                g.DrawString(md, font, new SolidBrush(Color.Blue), 2, 2);
+                using (Font font = new System.Drawing.Font("Arial", 13, (FontStyle.Bold)))
+                {
+                    g.DrawString(md, font, Brushes.Blue, 2, 2);
+                }
                 for (int i = 0; i < 50; i++)
                 {
                     int x = random.Next(image.Width);
@@ -41,7 +43,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
 
                     image.SetPixel(x, y, Color.FromArgb(random.Next()));
                 }
-                g.DrawRectangle(new Pen(Color.Silver), 0, 0, image.Width - 1, image.Height - 1);
+                g.DrawRectangle(Pens.Silver, 0, 0, image.Width - 1, image.Height - 1);
                 code = md;
                 return image;
             }
@@ -49,7 +51,11 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
             {
                 code = string.Empty;
                 return null;
-            }            
+            }
+            finally
+            {
+                g.Dispose();
+            }
         }
     }
 }

@@ -128,7 +128,12 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
         
         public void RefreshFormLanguage(Form form)
         {
-            form.Text = forms[form.Name][form.Name];
+            // A language file without the form's title leaves the caption as it is.
+            string title;
+            if (forms[form.Name].TryGetValue(form.Name, out title))
+            {
+                form.Text = title;
+            }
             setControlsLanguage(form, forms[form.Name]);
             
         }
@@ -145,14 +150,17 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
             if (reader.ReadToFollowing(item))
             {
                 XmlReader subReader = reader.ReadSubtree();
-                while (subReader.Read())
+                // ReadElementContentAsString already moves to the node after the item, so the
+                // reader moves on by itself only where no item was read.
+                while (!subReader.EOF)
                 {
-                    if (subReader.NodeType == XmlNodeType.Element && subReader.Name == "Item")
+                    if (subReader.NodeType == XmlNodeType.Element && subReader.Name == "Item" && !obj.ContainsKey(subReader.GetAttribute("key")))
                     {
-                        if(!obj.ContainsKey(subReader.GetAttribute("key")))
-                        {
-                            obj.Add(subReader.GetAttribute("key"),subReader.ReadElementContentAsString());
-                        }                    
+                        obj.Add(subReader.GetAttribute("key"),subReader.ReadElementContentAsString());
+                    }
+                    else
+                    {
+                        subReader.Read();
                     }
                 }
             }

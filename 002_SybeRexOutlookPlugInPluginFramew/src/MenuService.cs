@@ -48,7 +48,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                     TabPageEx tabItem = GetTabItem(tabItemName);
                     if (krbc.Controls.Contains(tabItem))
                     {
-                        krbc.Controls.Remove(krbc.Controls[tabItemName]);
+                        krbc.Controls.Remove(tabItem);
                     }
                 }
                 catch (Exception ex) 
@@ -77,7 +77,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                     ToolStripItem setItem = GetSetItem(setItemName);
                     if (tb.DropDownItems.Contains(setItem))
                     {
-                        tb.DropDownItems.Remove(tb.DropDownItems[setItemName]);
+                        tb.DropDownItems.Remove(setItem);
                     }
                 }
                 catch (Exception ex) 

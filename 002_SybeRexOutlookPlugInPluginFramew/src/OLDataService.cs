@@ -530,6 +530,12 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                 // The entity must be read before the node is deleted, because its OrderIndex is
                 // needed to shift the groups after it down by one.
                 OLDistribution olDist = this.ReturnOLDistributionByEntryID(distlist.EntryID);
+                // A group that the file does not hold, such as one saved while the add-in was
+                // not running, leaves the file and the views as they are.
+                if (olDist == null)
+                {
+                    return;
+                }
                 this.DeleteDistlistObject(distlist.EntryID, this.oldataRoot);
                 // The cached entity list is still the one from before the delete, so this lookup
                 // finds the removed group as long as the list was built earlier.
@@ -627,7 +633,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
             bool isAdd = false;
             for (int i = 1; i <= recipients.Count; i++)
             {
-                if (recipients[i].Address != null)
+                if (!string.IsNullOrEmpty(recipients[i].Address))
                 {
                     // The address is lowercased here, and ModifyContactRate lowercases the stored
                     // e-mails too, so the match ignores case.
@@ -660,8 +666,10 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
             try
             {
                 // The lookup is limited to the contacts folder's store. Any COM failure, such as
-                // an EntryID that no longer exists, is turned into a null result.
-                object OutlookItem = this.application.OutlookApplication.ActiveExplorer().Session.GetItemFromID(EntryId, this.folderContacts.StoreID);
+                // an EntryID that no longer exists, is turned into a null result. The session is
+                // taken as the constructor takes it: Outlook has no active explorer while its
+                // main window is closed, and every item would then read as gone.
+                object OutlookItem = this.application.OutlookApplication.GetNamespace("MAPI").GetItemFromID(EntryId, this.folderContacts.StoreID);
                 if (OutlookItem == null) return null;
                 if (OutlookItem is ContactItem) return OutlookItem as ContactItem;
                 else return null;
@@ -685,7 +693,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
 
             try
             {
-                object OutlookItem = this.application.OutlookApplication.ActiveExplorer().Session.GetItemFromID(EntryId, this.folderContacts.StoreID);
+                object OutlookItem = this.application.OutlookApplication.GetNamespace("MAPI").GetItemFromID(EntryId, this.folderContacts.StoreID);
                 // A contact or any other item type found under this EntryID gives null.
                 if (OutlookItem is DistListItem) return OutlookItem as DistListItem;
                 else return null;
@@ -2160,9 +2168,9 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
 
                     if (childNodeE.Name == "Contact")
                     {
-                        // The match is a substring test on the lowercased stored e-mail list, so
-                        // one address can bump every contact whose list contains it.
-                        if (childNodeE.ChildNodes[1].InnerText.ToLower().Contains(itemModifyAddress))
+                        // The address must equal one of the lowercased stored e-mails, which are
+                        // joined by "; ", so a part of another address does not match.
+                        if (Array.IndexOf(childNodeE.ChildNodes[1].InnerText.ToLower().Split(new string[] { "; " }, StringSplitOptions.None), itemModifyAddress) >= 0)
                         {
                             // The counter is parsed as Int16, so it is limited to 32767.
                             childNodeE.ChildNodes[3].InnerText = (Convert.ToInt16(childNodeE.ChildNodes[3].InnerText) + 1).ToString();
