@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
@@ -33,6 +34,17 @@ namespace SybeRex.OutlookPlugIn.Tests
                 TrialMessage trial = HostedAddIn.OpenForm<TrialMessage>();
                 Assert.Contains("14 days", trial.Controls["labelTrialInfo"].Text);
                 Assert.True(trial.Controls["buttonXPTry"].Enabled);
+
+                // A user's first run, with no settings or customer file yet, then a broken settings file.
+                Directory.Delete(host.BizMasterFolder, true);
+                Connect first = new Connect();
+                host.Start(first);
+                Assert.NotNull(first.GetService(typeof(IOLDataService)));
+                Assert.Equal("done", host.Saved("/OutlookData/@Initialed").Single());
+                File.WriteAllText(Path.Combine(host.BizMasterFolder, "config_en.setting"), "<configuration>");
+                Connect broken = new Connect();
+                host.Start(broken);
+                Assert.NotNull(broken.GetService(typeof(IOLDataService)));
             }
         }
 

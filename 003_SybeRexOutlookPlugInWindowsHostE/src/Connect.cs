@@ -142,12 +142,31 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
             // user has their own settings and customer data.
             this.appDllConfigFilePath = userAppDataPath + @"\SybeRex\BizMaster\config_en.setting";
             this.olDataFilePath = userAppDataPath + @"\SybeRex\BizMaster\customer.dat";
+            // A user's first run finds neither file there yet: the add-in puts those shipped
+            // beside it in place, as the installer does for the user who installs it.
+            string shippedFolder = Path.Combine(this.applicationUri.LocalPath, "BizMaster");
+            Directory.CreateDirectory(userAppDataPath + @"\SybeRex\BizMaster");
+            if (!File.Exists(this.appDllConfigFilePath))
+            {
+                File.Copy(Path.Combine(shippedFolder, "config_en.setting"), this.appDllConfigFilePath);
+            }
+            if (!File.Exists(this.olDataFilePath))
+            {
+                File.Copy(Path.Combine(shippedFolder, "customer.dat"), this.olDataFilePath);
+            }
             // With the resolver set to null, the settings file is loaded without fetching any
             // external DTD or entities it refers to.
             this.appConfigurationFile.XmlResolver = null;
-            // Throws when the settings file is missing or is not well-formed XML. Since this runs
-            // in OnStartupComplete, none of the services below are then created or registered.
-            this.appConfigurationFile.Load(this.appDllConfigFilePath);
+            // A settings file that is not well-formed XML gives way to the shipped one, so that
+            // the services below are still created and registered.
+            try
+            {
+                this.appConfigurationFile.Load(this.appDllConfigFilePath);
+            }
+            catch (XmlException)
+            {
+                this.appConfigurationFile.Load(Path.Combine(shippedFolder, "config_en.setting"));
+            }
             this.pluginService = new PluginService(this);
             this.menuService = new MenuService(this);
             this.pluginEntranceService = new PluginEntranceService(this);
@@ -301,12 +320,22 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
             // Takes the first process named "outlook". If several are running, the handle may
             // belong to another instance, and MainWindowHandle is zero when that process has no
             // main window yet. Mono always leaves MainWindowHandle at zero, so there the process
-            // id stands in for it.
-            if (Type.GetType("Mono.Runtime") != null)
+            // id stands in for it. The processes' handles are released once it is read.
+            try
             {
-                return new IntPtr(processes[0].Id);
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    return new IntPtr(processes[0].Id);
+                }
+                return processes[0].MainWindowHandle;
             }
-            return processes[0].MainWindowHandle;
+            finally
+            {
+                foreach (Process process in processes)
+                {
+                    process.Dispose();
+                }
+            }
         }
 
         #endregion
