@@ -137,6 +137,16 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Equal(new[] { "Delete Contact" }, asked());
             Assert.DoesNotContain("Dan Dyer", VisibleRows());
             Assert.Equal(1, host.Outlook.GetNamespace("MAPI").GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDeletedItems).Items.Count);
+
+            // With no row selected, both do nothing.
+            grid.ClearSelection();
+            shown = HostedAddIn.Output(() =>
+            {
+                ((ToolStripButton)Tool("EditToolStripButton")).PerformClick();
+                ((ToolStripButton)Tool("DeleteToolStripButton")).PerformClick();
+            });
+
+            Assert.Equal("", shown);
         }
 
         [Fact]
@@ -144,10 +154,12 @@ namespace SybeRex.OutlookPlugIn.Tests
         {
             ToolStripItem box = Tool("SearchToolStripTextBox");
             box.Text = "An";
+            grid.ClearSelection();
 
             ((ToolStripButton)Tool("toolStripButtonSearch")).PerformClick();
 
             Assert.Equal(new[] { "Ann Archer", "Dan Dyer", "Eve Evans" }, VisibleRows());
+            Assert.Equal("Ann Archer", grid.SelectedRows.Cast<DataGridViewRow>().Single().Cells[0].Value);
 
             ((ToolStripButton)Tool("toolStripButtonSearch")).PerformClick();
 
@@ -178,12 +190,15 @@ namespace SybeRex.OutlookPlugIn.Tests
         {
             string copy = Path.Combine(TestEnvironment.Home, Guid.NewGuid().ToString("N") + ".dat");
             string report = null;
+            Control onTop = null;
             HostedAddIn.Expect(
                 HostedAddIn.On<ExportFile>(export =>
                 {
                     export.Controls.Find("textBoxFilexport", true)[0].Text = Path.Combine(TestEnvironment.Home, "missing", "customer.dat");
                     ((Button)export.Controls["buttonOK"]).PerformClick();
-                    report = export.Controls.Find("labelExportInfo", true)[0].Text;
+                    Control info = export.Controls.Find("labelExportInfo", true)[0];
+                    report = info.Text;
+                    onTop = info.Parent.GetChildAtPoint(new System.Drawing.Point(info.Left + 1, info.Top + 1));
                     export.Controls.Find("textBoxFilexport", true)[0].Text = copy;
                     ((Button)export.Controls["buttonOK"]).PerformClick();
                 }));
@@ -191,6 +206,7 @@ namespace SybeRex.OutlookPlugIn.Tests
             Menu("ExportToolStripMenuItem").PerformClick();
 
             Assert.Equal("Note: Export path is not valid", report);
+            Assert.Equal("labelExportInfo", onTop.Name);
             Assert.Equal(File.ReadAllText(host.CustomerFile), File.ReadAllText(copy));
         }
 

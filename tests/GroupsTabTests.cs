@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using SybeRex.OutlookPlugin.ContactManagement_En;
 using SybeRex.OutlookPlugIn.PluginFramework;
 using Xunit;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace SybeRex.OutlookPlugIn.Tests
 {
@@ -145,6 +146,26 @@ namespace SybeRex.OutlookPlugIn.Tests
         }
 
         [Fact]
+        public void AGroupDeletedInOutlookLeavesEveryNodeThatShowsIt()
+        {
+            // Customers into 30 ahead of Suppliers, into Suppliers ahead of 60, and into 60: every
+            // group that holds Customers follows one of its copies.
+            HostedAddIn.Find<TabControl>(form, "krbTabControl1").SelectedIndex = 1;
+            Search("");
+            foreach (string[] nest in new[] { new[] { "30", "3" }, new[] { "30", "4" }, new[] { "Suppliers", "3" }, new[] { "Suppliers", "2" }, new[] { "60", "3" } })
+            {
+                tree.SelectedNode = tree.Nodes[nest[0]];
+                HostedAddIn.Raise(List("dataGridViewSearchGroup"), "OnCellClick", new DataGridViewCellEventArgs(2, int.Parse(nest[1])));
+            }
+            Assert.Equal(7, tree.Nodes.Find("Customers", true).Length);
+            string customers = ((OLDistribution)tree.Nodes["Customers"].Tag).DistEntryID;
+
+            ((Outlook.DistListItem)host.Outlook.GetNamespace("MAPI").GetItemFromID(customers, null)).Delete();
+
+            Assert.Empty(tree.Nodes.Find("Customers", true));
+        }
+
+        [Fact]
         public void AContactMovesToAnotherGroupByDragAndLeavesAGroupByRemove()
         {
             tree.Nodes["Customers"].Expand();
@@ -155,7 +176,7 @@ namespace SybeRex.OutlookPlugIn.Tests
             Assert.Equal(new[] { "Dan Dyer" }, Children("Customers"));
             Assert.Equal("Ann Archer was moved to 10", Status());
             Assert.Equal("P", GridCell("Ann Archer", "10"));
-            Assert.Equal("", GridCell("Ann Archer", "Customers"));
+            Assert.Null(GridCell("Ann Archer", "Customers"));
 
             tree.SelectedNode = tree.Nodes["Customers"].Nodes[0];
             HostedAddIn.Raise(HostedAddIn.Find<PictureBox>(form.treeViewColumns1, "pictureBoxRemove"), "OnClick", EventArgs.Empty);
@@ -169,6 +190,12 @@ namespace SybeRex.OutlookPlugIn.Tests
             HostedAddIn.Raise(HostedAddIn.Find<PictureBox>(form.treeViewColumns1, "pictureBoxRemove"), "OnClick", EventArgs.Empty);
 
             Assert.Equal("The item could not be removed from its group", Status());
+
+            // The cell that Ann's move emptied takes her back with a click.
+            DataGridView grid = HostedAddIn.Find<DataGridView>(form, "DataGridContractView");
+            HostedAddIn.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Customers").Index, 0));
+
+            Assert.Equal("Ann Archer was added to Customers", Status());
         }
 
         [Fact]

@@ -601,6 +601,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         /// </summary>
         protected override void OnClosed(EventArgs e)
         {
+            // The data service outlives the form, so its messages stop reaching this one.
+            CMSPlugin.olDataService.AppMessageEvent -= olDataService_AppMessageEvent;
             if (currentPage == null)
                 return;
             if (currentPage.Controls.Count > 0 && currentPage.Controls[0] is IOwnerControlsBehavior)

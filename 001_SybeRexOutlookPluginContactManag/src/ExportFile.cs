@@ -139,7 +139,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 			this.labelExportInfo.AutoSize = true;
 			this.labelExportInfo.Font = new System.Drawing.Font("Times New Roman", 9.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
 			this.labelExportInfo.ForeColor = System.Drawing.SystemColors.ActiveCaption;
-			this.labelExportInfo.Location = new System.Drawing.Point(37, 240);
+			this.labelExportInfo.Location = new System.Drawing.Point(37, 200);
 			this.labelExportInfo.Name = "labelExportInfo";
 			this.labelExportInfo.Size = new System.Drawing.Size(0, 16);
 			this.labelExportInfo.TabIndex = 3;

@@ -56,6 +56,14 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             {
                 brush1.Dispose();
             }
+            if (brush2 != null)
+            {
+                brush2.Dispose();
+            }
+            if (brush3 != null)
+            {
+                brush3.Dispose();
+            }
 
             pen = new Pen(Color.FromArgb(0, 60, 116), 1);
             brush1 = new SolidBrush(Color.FromArgb(0, 60, 116));
@@ -98,6 +106,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // The caption reads downward inside the 36 px left bar and starts 234 px above the
             // bottom, so at height 512 it begins at y = 278.
             e.Graphics.DrawString(packageLabel, drawFont, brush1, 3, this.Height - 234,format_);
+            drawFont.Dispose();
+            format_.Dispose();
         }
 
         public void OpperationFunction(Opptype oppType)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using SybeRex.OutlookPlugIn.PluginFramework;
 using System.Drawing;
@@ -270,9 +271,15 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         {
             // EndInvoke pairs with the BeginInvoke call and rethrows any exception raised by
             // AsyncAddContactFrequency. The callback runs on a thread-pool thread, not the UI
-            // thread.
-            freqcyd.EndInvoke(myIAsyncResult);
-            treeViewGroupdata.Refresh();
+            // thread, so both run on the tree's thread, while the tree's window is open.
+            if (treeViewGroupdata.IsHandleCreated)
+            {
+                treeViewGroupdata.BeginInvoke(new MethodInvoker(delegate
+                {
+                    freqcyd.EndInvoke(myIAsyncResult);
+                    treeViewGroupdata.Refresh();
+                }));
+            }
         }
         #endregion
 
@@ -328,14 +335,15 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     {
                         IterateDeleteCon(dnode, conAdd.CEntryID);
                     }
-                    if (!CMSPlugin.olDataService.Timeslot1Contactfreq.ContainsKey(conAdd.CEntryID))
+                    if (CMSPlugin.olDataService.Timeslot1Contactfreq.ContainsKey(conAdd.CEntryID))
                     {
                         CMSPlugin.olDataService.RemoveContactFrequencyFromPeriod(conAdd.CEntryID);
                         ResetCurFreqcyDictionary();
                     }
                     break;
                 case Opptype.DeleteDistToDRView:
-                    foreach (TreeNode dnode in treeViewGroupdata.Nodes)
+                    // A copy of the list: removing a node from the list walked skips the next one.
+                    foreach (TreeNode dnode in treeViewGroupdata.Nodes.Cast<TreeNode>().ToList())
                     {
                         if ((dnode.Tag as OLDistribution).DistEntryID == distFarther.DistEntryID)
                         {
@@ -477,7 +485,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         }
                         break;
                     case Opptype.DeleteDist:
-                        foreach (TreeNode dnode in treeViewGroupdata.Nodes)
+                        // A copy of the list: removing a node from the list walked skips the next one.
+                        foreach (TreeNode dnode in treeViewGroupdata.Nodes.Cast<TreeNode>().ToList())
                         {
                             if ((dnode.Tag as OLDistribution).DistEntryID == objEntryId)
                             {
@@ -510,7 +519,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
         private void IterateDeleteDist(TreeNode curNode, string delEntryId)
         {
-            foreach (TreeNode tn in curNode.Nodes)
+            // A copy of the list: removing a node from the list walked skips the next one.
+            foreach (TreeNode tn in curNode.Nodes.Cast<TreeNode>().ToList())
             {
                 if (tn.Tag is OLDistribution && (tn.Tag as OLDistribution).DistEntryID == delEntryId)
                 {
@@ -545,7 +555,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
         private void IterateDeleteCon(TreeNode curNode, string delEntryId)
         {
-            foreach (TreeNode tn in curNode.Nodes)
+            // A copy of the list: removing a node from the list walked skips the next one.
+            foreach (TreeNode tn in curNode.Nodes.Cast<TreeNode>().ToList())
             {
                 // Both operands are evaluated, which changes nothing here, as neither has side
                 // effects. An empty group falls through to the contact test and is passed over.
@@ -567,15 +578,19 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         /// <summary>
         /// Runs through freqcyd.BeginInvoke. A contact already in Timeslot1Contactfreq is taken to
         /// have frequency data and is skipped. The reset afterwards re-reads the dictionary for the
-        /// current period from the service.
+        /// current period from the service. The tree paints from these dictionaries on its own
+        /// thread, so they change on that thread too.
         /// </summary>
         private void AsyncAddContactFrequency(string entryId)
         {
-            if (!CMSPlugin.olDataService.Timeslot1Contactfreq.ContainsKey(entryId))
+            treeViewGroupdata.Invoke(new MethodInvoker(delegate
             {
-                CMSPlugin.olDataService.AddContactFrequencyToPeriod(entryId, false);
-                ResetCurFreqcyDictionary();
-            }
+                if (!CMSPlugin.olDataService.Timeslot1Contactfreq.ContainsKey(entryId))
+                {
+                    CMSPlugin.olDataService.AddContactFrequencyToPeriod(entryId, false);
+                    ResetCurFreqcyDictionary();
+                }
+            }));
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -607,9 +622,12 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             System.Drawing.Font drawFont = new Font("Arial", 13, FontStyle.Bold, GraphicsUnit.Point);
             StringFormat drawFormat = new StringFormat();
             drawFormat.FormatFlags = StringFormatFlags.DirectionVertical;
+            brush1.Dispose();
             brush1 = new SolidBrush(Color.FromArgb(102, 102, 126));
             // The caption runs vertically in the left strip, 154 px above the bottom edge.
             e.Graphics.DrawString(drawString, drawFont, brush1, 3, Height - 154, drawFormat);
+            drawFont.Dispose();
+            drawFormat.Dispose();
         }
 
         private void dataGridView1_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
@@ -625,7 +643,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         private void GridDrawCustomHeaderColumns(DataGridView dgv, DataGridViewCellPaintingEventArgs e, Image img, DGVHeaderImageAlignments Style)
         {
             Graphics g = e.Graphics;
-            g.FillRectangle(new SolidBrush(dgv.ColumnHeadersDefaultCellStyle.BackColor), e.CellBounds);
+            using (SolidBrush backBrush = new SolidBrush(dgv.ColumnHeadersDefaultCellStyle.BackColor))
+            {
+                g.FillRectangle(backBrush, e.CellBounds);
+            }
             if (img != null)
             {
                 switch (Style)
@@ -643,11 +664,13 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         g.DrawImage(img, e.CellBounds.Width - img.Width + e.CellBounds.X, (e.CellBounds.Height - img.Height) / 2 + e.CellBounds.Y, img.Width, img.Height);
                         break;
                     case DGVHeaderImageAlignments.Fill:
-                        TextureBrush brush = new TextureBrush(img, WrapMode.Tile);
-                        g.FillRectangle(brush, e.ClipBounds);
+                        using (TextureBrush brush = new TextureBrush(img, WrapMode.Tile))
+                        {
+                            g.FillRectangle(brush, e.ClipBounds);
+                        }
                         break;
                     default:
-                        g.DrawImage(img, e.CellBounds.X, e.CellBounds.Y, e.ClipBounds.Width, e.CellBounds.Height);
+                        g.DrawImage(img, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height);
                         break;
                 }
             }
@@ -676,7 +699,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                 sf.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
                 sf.Trimming = StringTrimming.None;
 
-                g.DrawString(e.Value.ToString(), dgv.ColumnHeadersDefaultCellStyle.Font, new SolidBrush(dgv.ColumnHeadersDefaultCellStyle.ForeColor), e.CellBounds, sf);
+                using (SolidBrush textBrush = new SolidBrush(dgv.ColumnHeadersDefaultCellStyle.ForeColor))
+                {
+                    g.DrawString(e.Value.ToString(), dgv.ColumnHeadersDefaultCellStyle.Font, textBrush, e.CellBounds, sf);
+                }
             }
             finally
             {
@@ -807,11 +833,11 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     int maxVal = Calc.CalcMaxValueInDictionary(curFrequencyDic);
                     if (maxVal != 0)
                     {
-                        // Columns[2].Width / maxVal is integer division, taken before the
-                        // multiplication. With a 134 px column and a top frequency of 50, each
-                        // unit is 134 / 50 = 2 px, so a contact at 50 draws a 100 px bar. A maxVal
-                        // of zero skips the bar, so nothing is divided by zero.
-                        float walen = frequency * (dataGridGroupViewHeader.Columns[2].Width / maxVal);
+                        // The column width is divided as a float, so the top frequency fills the
+                        // column: with a 134 px column and a top frequency of 50, a contact at 50
+                        // draws a 134 px bar and one at 25 a 67 px bar. A maxVal of zero skips the
+                        // bar, so nothing is divided by zero.
+                        float walen = frequency * ((float)dataGridGroupViewHeader.Columns[2].Width / maxVal);
                         e.Graphics.FillRectangle(brushFreq, rc.X + 1, rc.Y + 5, walen, rc.Height - 11);
                     }
                     string showFreqcy = "[" + frequency + "]";
@@ -1444,7 +1470,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     {
                         outDist.Delete();
                         #region GUIOpp
-                        foreach (TreeNode dnode in treeViewGroupdata.Nodes)
+                        // A copy of the list: removing a node from the list walked skips the next one.
+                        foreach (TreeNode dnode in treeViewGroupdata.Nodes.Cast<TreeNode>().ToList())
                         {
                             if ((dnode.Tag as OLDistribution).DistEntryID == offDist.DistEntryID)
                             {
@@ -1498,7 +1525,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                 {
                     CMSPlugin.olDataService.DeleteDistlistObject((Entry as OLDistribution).DistEntryID);
                     AsyncDatagridviewDeleteDistribution((Entry as OLDistribution).DistEntryID);
-                    foreach (TreeNode dnode in treeViewGroupdata.Nodes)
+                    // A copy of the list: removing a node from the list walked skips the next one.
+                    foreach (TreeNode dnode in treeViewGroupdata.Nodes.Cast<TreeNode>().ToList())
                     {
                         if ((dnode.Tag as OLDistribution).DistEntryID == (Entry as OLDistribution).DistEntryID)
                         {

@@ -701,8 +701,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // all found.
             if (!(distColumnIndex == -1) & !(conRowIndex == -1) & !(desColumnIndex==-1))
             {
-                // The source cell gets "" rather than null.
-                DataGridContractView.Rows[conRowIndex].Cells[distColumnIndex].Value = "";
+                // The source cell gets null, the value that a click reads as "not a member".
+                DataGridContractView.Rows[conRowIndex].Cells[distColumnIndex].Value = null;
                 DataGridContractView.Rows[conRowIndex].Cells[desColumnIndex].Value = "P";
             }
 
@@ -1059,16 +1059,23 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         private void JudgeDataInfoIsEmpty()
         {
            
-                // Hides the empty-data labels once data exists. It never shows them again, since
-                // they start hidden.
+                // Hides the empty-data labels once data exists, and shows them while there is none.
                 if (this.DataGridContractView.Columns.Count != 1)
                 {
                     this.labelDistDataInfo.Visible = false;
+                }
+                else
+                {
+                    this.labelDistDataInfo.Visible = true;
                 }
 
                 if (this.DataGridContractView.Rows.Count != 0)
                 {
                     this.labelConDataInfo.Visible = false;
+                }
+                else
+                {
+                    this.labelConDataInfo.Visible = true;
                 }
         }
         #endregion INITIATION
@@ -1088,7 +1095,17 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
             if (brush1 != null)
             {
-                brush0.Dispose();
+                brush1.Dispose();
+            }
+
+            if (brush2 != null)
+            {
+                brush2.Dispose();
+            }
+
+            if (brush3 != null)
+            {
+                brush3.Dispose();
             }
 
             // pen, brush0, brush1, brush2 and brush3 are static, so every instance shares them and
@@ -1164,10 +1181,13 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // The caption is drawn vertically, starting 154 px above the bottom edge.
             labelSF.FormatFlags = StringFormatFlags.DirectionVertical;
 
+            brush1.Dispose();
             brush1 = new SolidBrush(Color.FromArgb(102, 102, 126));
             e.Graphics.DrawString(LabelString, labelFont,
               brush1, 3, this.Height - 154,
               labelSF);
+            labelFont.Dispose();
+            labelSF.Dispose();
         }
 
         private void DataGridContractView_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
@@ -1191,6 +1211,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 			// Uses CellBounds.Width as the end x. This reaches the cell's right edge only because
 			// the frozen name column starts at x = 0 with row headers hidden.
 			g.DrawLine(p,new Point(e.CellBounds.X,0),new Point(e.CellBounds.Width,e.CellBounds.Height ));
+			p.Dispose();
 			StringFormat rightsf=new StringFormat();
 			rightsf.Alignment=StringAlignment.Near;
 			rightsf.LineAlignment =StringAlignment.Far; 
@@ -1205,8 +1226,13 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
 			// Header1 sits at the bottom-left, under the diagonal; Header2 sits at the top-right,
 			// above it.
-			g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header1"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,new SolidBrush(DataGridContractView .ColumnHeadersDefaultCellStyle .ForeColor ),(RectangleF)e.CellBounds ,rightsf );
-			g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header2"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,new SolidBrush(DataGridContractView .ColumnHeadersDefaultCellStyle .ForeColor ),(RectangleF)e.CellBounds ,leftsf );
+			using (SolidBrush textBrush = new SolidBrush(DataGridContractView .ColumnHeadersDefaultCellStyle .ForeColor ))
+			{
+				g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header1"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,textBrush,(RectangleF)e.CellBounds ,rightsf );
+				g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header2"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,textBrush,(RectangleF)e.CellBounds ,leftsf );
+			}
+			rightsf.Dispose();
+			leftsf.Dispose();
 			// Handled suppresses the grid's own header painting, which would otherwise draw over
 			// the diagonal.
 			e.Handled =true;			
@@ -1214,7 +1240,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
 		private void GridDrawCustomHeaderColumns(DataGridView dgv,DataGridViewCellPaintingEventArgs e,Image img,DGVHeaderImageAlignments Style){
 			Graphics g=e.Graphics ;
-			g.FillRectangle (new SolidBrush(dgv.ColumnHeadersDefaultCellStyle .BackColor ),e.CellBounds );
+			using (SolidBrush backBrush = new SolidBrush(dgv.ColumnHeadersDefaultCellStyle .BackColor ))
+			{
+				g.FillRectangle (backBrush,e.CellBounds );
+			}
 				if(img!=null){
 					switch(Style) 	{
 						case DGVHeaderImageAlignments .Fit:
@@ -1234,10 +1263,11 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                             // cell.
                             TextureBrush t = new TextureBrush(img, System.Drawing.Drawing2D.WrapMode.Tile);//Tile平铺
                             g.FillRectangle(t, e.ClipBounds);
+                            t.Dispose();
                             break;
                         case DGVHeaderImageAlignments.None:
 						default:
-                            g.DrawImage(img, e.CellBounds.X, e.CellBounds.Y, e.ClipBounds.Width, e.CellBounds.Height);
+                            g.DrawImage(img, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height);
                             break;
 						}				
 						
@@ -1293,7 +1323,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
 						sf.HotkeyPrefix=System.Drawing.Text.HotkeyPrefix.None ;
 						sf.Trimming=StringTrimming.None ;
-						g.DrawString (e.Value.ToString() ,dgv.ColumnHeadersDefaultCellStyle .Font ,new SolidBrush(dgv.ColumnHeadersDefaultCellStyle .ForeColor ),(RectangleF)e.CellBounds ,sf );
+						using (SolidBrush textBrush = new SolidBrush(dgv.ColumnHeadersDefaultCellStyle .ForeColor ))
+						{
+							g.DrawString (e.Value.ToString() ,dgv.ColumnHeadersDefaultCellStyle .Font ,textBrush,(RectangleF)e.CellBounds ,sf );
+						}
 					}
 					finally
 					{
@@ -1647,9 +1680,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
                 private void EditContact()
                 {
-                    // Checks that rows exist, but reads SelectedRows[0], so a row must also be
-                    // selected.
-                    if (DataGridContractView.Rows.Count != 0)
+                    // Reads SelectedRows[0], so a row must be selected.
+                    if (DataGridContractView.SelectedRows.Count != 0)
                     {
                         OLContact curSele = (OLContact)DataGridContractView.SelectedRows[0].Tag;
 
@@ -1674,9 +1706,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
                 private void DeleteContact()
                 {
-                    // Same precondition as EditContact: a selected row is needed, not just a
-                    // non-empty grid.
-                    if (DataGridContractView.Rows.Count != 0)
+                    // Same precondition as EditContact: a selected row is needed.
+                    if (DataGridContractView.SelectedRows.Count != 0)
                     {
 
                         OLContact curSele = (OLContact)DataGridContractView.SelectedRows[0].Tag;
@@ -1792,9 +1823,11 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                                 else if (tempSelrow == null)
                                 {
                                     tempSelrow = tempRow;
-                                    // Assumes a row is already selected. The first visible match
-                                    // replaces that selection.
-                                    this.DataGridContractView.SelectedRows[0].Selected = false;
+                                    // The first visible match replaces the selected row, if any.
+                                    if (this.DataGridContractView.SelectedRows.Count != 0)
+                                    {
+                                        this.DataGridContractView.SelectedRows[0].Selected = false;
+                                    }
                                     tempSelrow.Selected = true;
                                 }
 
