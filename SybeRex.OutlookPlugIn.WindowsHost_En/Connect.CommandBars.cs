@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Office = Microsoft.Office.Core;
-using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace SybeRex.OutlookPlugIn.WindowsHost_En
 {
@@ -16,7 +15,7 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
         {
             try
             {
-                this.menuBar = ((Office.CommandBars)((Outlook._Explorer)_outlookApplication.ActiveExplorer()).CommandBars).ActiveMenuBar;
+                this.menuBar = _outlookApplication.ActiveExplorer().CommandBars.ActiveMenuBar;
                 this.newMenuBar = (Office.CommandBarPopup)this.menuBar.Controls.Add(Office.MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
                 this.newMenuBar.Caption = "BizMaster";
                 this.newMenuBar.Tag = menuTag;
@@ -38,7 +37,7 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
         {
             try
             {
-                Office.CommandBar standardBar = ((Office.CommandBars)((Outlook._Explorer)_outlookApplication.ActiveExplorer()).CommandBars)["Standard"];
+                Office.CommandBar standardBar = _outlookApplication.ActiveExplorer().CommandBars["Standard"];
                 this.toolbarButton = (Office.CommandBarButton)standardBar.Controls.Add(Office.MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
                 this.toolbarButton.Caption = "BizMaster";
                 this.toolbarButton.Tag = toolbtnTag;

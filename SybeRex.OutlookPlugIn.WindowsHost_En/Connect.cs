@@ -204,7 +204,7 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
             {
                 //删除菜单项
                 //修正错误：只给Outlook.Explorer加菜单项，在其它文件夹下打开Outlook.Explorer会找不到菜单项。
-                Office.CommandBarPopup oldMenuBar = (Office.CommandBarPopup)((Office.CommandBars)((Microsoft.Office.Interop.Outlook._Explorer)_outlookApplication.ActiveExplorer()).CommandBars).ActiveMenuBar.FindControl(Office.MsoControlType.msoControlPopup, Type.Missing, menuTag, true, true);
+                Office.CommandBarPopup oldMenuBar = (Office.CommandBarPopup)_outlookApplication.ActiveExplorer().CommandBars.ActiveMenuBar.FindControl(Office.MsoControlType.msoControlPopup, Type.Missing, menuTag, true, true);
                 if (oldMenuBar != null)
                 {
                     oldMenuBar.Delete(true);
@@ -212,10 +212,10 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
 
                 //删除按钮
                 //修正错误：只给Outlook.Explorer加菜单项，在其它文件夹下打开Outlook.Explorer会找不到菜单项。
-                Office.CommandBarButton oldToolbarButton = (Office.CommandBarButton)((Office.CommandBars)((Microsoft.Office.Interop.Outlook._Explorer)_outlookApplication.ActiveExplorer()).CommandBars)["Standard"].FindControl(Office.MsoControlType.msoControlButton, Type.Missing, toolbtnTag, true, true);
+                Office.CommandBarButton oldToolbarButton = (Office.CommandBarButton)_outlookApplication.ActiveExplorer().CommandBars["Standard"].FindControl(Office.MsoControlType.msoControlButton, Type.Missing, toolbtnTag, true, true);
                 if (oldToolbarButton != null)
                 {
-                    ((Office.CommandBarButton)oldToolbarButton).Delete(true);
+                    oldToolbarButton.Delete(true);
                 }
             }
             catch (Exception ex)
@@ -235,9 +235,8 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
             {
                 // The bitmap goes through an ImageList first, so ImageConverter gets an Image
                 // taken from the list and not the resource bitmap itself.
-                System.Drawing.Bitmap bmpImage = Resources.icon;
                 ImageList imageList = new ImageList();
-                imageList.Images.Add(bmpImage);
+                imageList.Images.Add(Resources.icon);
                 btnImage = ImageConverter.Convert(imageList.Images[0]);
             }
             catch (Exception ex)
@@ -256,9 +255,8 @@ namespace SybeRex.OutlookPlugIn.WindowsHost_En
             IPictureDisp btnImage = null;
             try
             {
-                System.Drawing.Bitmap bmpImage = Resources.icon_tr;
                 ImageList imageList = new ImageList();
-                imageList.Images.Add(bmpImage);
+                imageList.Images.Add(Resources.icon_tr);
                 btnImage = ImageConverter.Convert(imageList.Images[0]);
             }
             catch (Exception ex)
