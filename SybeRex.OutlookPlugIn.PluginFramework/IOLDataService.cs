@@ -19,24 +19,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
         ol_add, ol_edit, ol_del,
         statu_tip, statu_suces, statu_failed,
 		setting_freqperiod,
-        ttSendtoContact, tsSendtoContact,
-
-        // The names the form and the views use for the operations above
-        FuncSearch = bar_search, consolidationFilter = bar_search, SearchContactFromDB = bar_search,
-        EditItem = bar_edit, consolidationEdit = bar_edit, Edit = bar_edit,
-        DeleteItem = bar_delete, consolidationDelete = bar_delete, Delete = bar_delete,
-        WSend = bar_wsend, consolidationWResponse = bar_wsend, wSendTo = bar_wsend,
-        consolidationPResponse = bar_psend, pSendTo = bar_psend,
-        InviteFriend = bar_tellfriend, consolidationTell = bar_tellfriend, tdSendtoContact = bar_tellfriend,
-        ViewAll = bar_showall, olViewResume = bar_showall, UpdateOppdata = bar_showall,
-        consolidation = intrp_add, AddConFromCVtoDRView = intrp_add,
-        consolidationMove = intrp_move, MovedConFromDRViewToDRView = intrp_move,
-        consolidationRemove = intrp_del, RmvConFromCVtoDRView = intrp_del,
-        olDataDelete = intrp_delSource, DeleteConToDRView = intrp_delSource,
-        oppCreate = ol_add, AddDist = ol_add,
-        oppModify = ol_edit, EditCon = ol_edit, EditDist = ol_edit,
-        oppDelete = ol_del, DeleteCon = ol_del, DeleteDist = ol_del, DeleteDistToDRView = ol_del,
-        HandleFreq = setting_freqperiod, ToolstripComboboxChanged = setting_freqperiod
+        ttSendtoContact, tsSendtoContact
     };
 
     public delegate void OLDataContactChaging(string EntryId, Opptype oppFlag);

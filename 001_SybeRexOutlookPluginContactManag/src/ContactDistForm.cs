@@ -774,7 +774,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             }
             (sender as ToolStripMenuItem).Checked = true;
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-            curPage.CallOpperationFunctionParameter(Opptype.HandleFreq, (sender as ToolStripMenuItem).Text);
+            curPage.CallOpperationFunctionParameter(Opptype.setting_freqperiod, (sender as ToolStripMenuItem).Text);
         }
 
         /// <summary>
@@ -975,19 +975,19 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         private void EditToolStripButton_Click(object sender, EventArgs e)
         {
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-            curPage.OpperationFunction(Opptype.EditItem);
+            curPage.OpperationFunction(Opptype.bar_edit);
         }
 
         private void DeleteToolStripButton_Click(object sender, EventArgs e)
         {
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-            curPage.OpperationFunction(Opptype.DeleteItem);
+            curPage.OpperationFunction(Opptype.bar_delete);
         }
 
         private void WSendToolStripButton_Click(object sender, EventArgs e)
         {
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-            curPage.OpperationFunction(Opptype.WSend);
+            curPage.OpperationFunction(Opptype.bar_wsend);
         }
 
         /// <summary>
@@ -1010,19 +1010,19 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             }
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
             // The page always receives the query lowercased and untrimmed.
-            curPage.CallOpperationFunctionParameter(Opptype.FuncSearch, SearchToolStripTextBox.Text.ToLower());
+            curPage.CallOpperationFunctionParameter(Opptype.bar_search, SearchToolStripTextBox.Text.ToLower());
         }
         private void ViewAllToolStripButton_Click(object sender, EventArgs e)
         {
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-            curPage.OpperationFunction(Opptype.ViewAll);
+            curPage.OpperationFunction(Opptype.bar_showall);
             SearchToolStripTextBox.Text = string.Empty;
         }
 
         private void TellFriendToolStripButton_Click(object sender, EventArgs e)
         {
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-            curPage.OpperationFunction(Opptype.InviteFriend);
+            curPage.OpperationFunction(Opptype.bar_tellfriend);
         }
 
         private void helpToolStripButton_Click(object sender, EventArgs e)
@@ -1058,7 +1058,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         private void NewEMailToolStripMenuItem_Click(object sender, EventArgs e)
         {
             IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-            curPage.OpperationFunction(Opptype.WSend);
+            curPage.OpperationFunction(Opptype.bar_wsend);
         }
 
         private void ImportToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1126,7 +1126,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     toolStripButtonSearch.Image = global::SybeRex.OutlookPlugin.ContactManagement_En.Properties.Resources.bar_find;
                 }
                 IOwnerControlsBehavior curPage = currentPage.Controls[0] as IOwnerControlsBehavior;
-                curPage.CallOpperationFunctionParameter(Opptype.FuncSearch, (sender as ToolStripTextBox).Text.ToLower());
+                curPage.CallOpperationFunctionParameter(Opptype.bar_search, (sender as ToolStripTextBox).Text.ToLower());
             }
         }
 

@@ -287,7 +287,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         {
             switch (oppType)
             {
-                case Opptype.AddConFromCVtoDRView:
+                case Opptype.intrp_add:
                     foreach (TreeNode dnode in treeViewGroupdata.Nodes)
                     {
                         if ((dnode.Tag as OLDistribution).DistEntryID == distFarther.DistEntryID)
@@ -309,7 +309,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     // callback repaints the tree once it is done.
                     freqcyd.BeginInvoke(conAdd.CEntryID, asyncb, null);
                     break;
-                case Opptype.MovedConFromDRViewToDRView:
+                case Opptype.intrp_move:
                     foreach (TreeNode dnode in treeViewGroupdata.Nodes)
                     {
                         if ((dnode.Tag as OLDistribution).DistEntryID == distFarther.DistEntryID)
@@ -329,7 +329,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         IterateRemoveConFromDistEvent(dnode, distFarther, conAdd);
                     }
                     break;
-                case Opptype.DeleteConToDRView:
+                case Opptype.intrp_delSource:
                     AsyncDatagridviewDeleteContact(conAdd.CEntryID);
                     foreach (TreeNode dnode in treeViewGroupdata.Nodes)
                     {
@@ -341,7 +341,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         ResetCurFreqcyDictionary();
                     }
                     break;
-                case Opptype.DeleteDistToDRView:
+                case Opptype.ol_del:
                     // A copy of the list: removing a node from the list walked skips the next one.
                     foreach (TreeNode dnode in treeViewGroupdata.Nodes.Cast<TreeNode>().ToList())
                     {
@@ -412,7 +412,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             {
                 switch (oppFlag)
                 {
-                    case Opptype.EditCon:
+                    case Opptype.ol_edit:
                         // A contact that can no longer be found leaves the tree untouched.
                         OLContact changedCon = CMSPlugin.olDataService.ReturnOLContactItemByEntryID(objEntryId);
                         if (changedCon == null)
@@ -424,7 +424,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                             IterateEditChangedCon(dnode, changedCon);
                         }
                         break;
-                    case Opptype.DeleteCon:
+                    case Opptype.ol_del:
                         AsyncDatagridviewDeleteContact(objEntryId);
                         foreach (TreeNode dnode in treeViewGroupdata.Nodes)
                         {
@@ -443,7 +443,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             {
                 switch (oppFlag)
                 {
-                    case Opptype.AddDist:
+                    case Opptype.ol_add:
                         OLDistribution newDist = CMSPlugin.olDataService.ReturnOLDistributionByEntryID(objEntryId);
                         if (newDist == null)
                         {
@@ -465,7 +465,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         this.treeViewGroupdata.Nodes.Add(tmpDnode);
                         InitialSubNodForDRV(tmpDnode, newDist);
                         break;
-                    case Opptype.EditDist:
+                    case Opptype.ol_edit:
                         OLDistribution changedDist = CMSPlugin.olDataService.ReturnOLDistributionByEntryID(objEntryId);
                         if (changedDist == null)
                         {
@@ -484,7 +484,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                             IterateEditChangedDist(dnode, changedDist);
                         }
                         break;
-                    case Opptype.DeleteDist:
+                    case Opptype.ol_del:
                         // A copy of the list: removing a node from the list walked skips the next one.
                         foreach (TreeNode dnode in treeViewGroupdata.Nodes.Cast<TreeNode>().ToList())
                         {
@@ -1145,7 +1145,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                 // Only contact moves are reported to the parent form.
                 if (CurrentMoveNode.Tag is OLContact)
                 {
-                    parentForm.TreeViewColumnEventCall(Opptype.MovedConFromDRViewToDRView, CurrentModeNodeParent.Tag as OLDistribution, CurrentSelNode.Tag as OLDistribution, CurrentMoveNode.Tag as OLContact);
+                    parentForm.TreeViewColumnEventCall(Opptype.intrp_move, CurrentModeNodeParent.Tag as OLDistribution, CurrentSelNode.Tag as OLDistribution, CurrentMoveNode.Tag as OLContact);
                 }
                 CurrentMoveNode = null;
                 CurrentModeNodeParent = null;
@@ -1366,7 +1366,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     {
                         // CurrentSelNode is the contact here, so the second group argument is
                         // null.
-                        parentForm.TreeViewColumnEventCall(Opptype.RmvConFromCVtoDRView, CurrentModeNodeParent.Tag as OLDistribution, CurrentSelNode.Tag as OLDistribution, CurrentMoveNode.Tag as OLContact);
+                        parentForm.TreeViewColumnEventCall(Opptype.intrp_del, CurrentModeNodeParent.Tag as OLDistribution, CurrentSelNode.Tag as OLDistribution, CurrentMoveNode.Tag as OLContact);
                         foreach (TreeNode dnode in treeViewGroupdata.Nodes)
                         {
                             if ((dnode.Tag as OLDistribution).DistEntryID == (CurrentModeNodeParent.Tag as OLDistribution).DistEntryID)
@@ -1519,7 +1519,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     {
                         IterateDeleteCon(dnode, (Entry as OLContact).CEntryID);
                     }
-                    parentForm.TreeViewColumnEventCall(Opptype.DeleteConToDRView, null, null, Entry as OLContact);
+                    parentForm.TreeViewColumnEventCall(Opptype.intrp_delSource, null, null, Entry as OLContact);
                 }
                 else
                 {
@@ -1534,7 +1534,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         }
                         IterateDeleteDist(dnode, (Entry as OLDistribution).DistEntryID);
                     }
-                    parentForm.TreeViewColumnEventCall(Opptype.DeleteConToDRView, Entry as OLDistribution, null, null);
+                    parentForm.TreeViewColumnEventCall(Opptype.intrp_delSource, Entry as OLDistribution, null, null);
                 }
             }
         }
@@ -1544,7 +1544,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         {
             switch (oppType)
             {
-                case Opptype.UpdateOppdata:
+                case Opptype.bar_showall:
                     if (this.krbTabControl1.SelectedTab.Name == "tabPageExContact")
                     {
                         dataGridViewContact.Rows.Clear();
@@ -1557,31 +1557,31 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         DistlistSearchResult(string.Empty);
                     }
                     break;
-                case Opptype.Edit:
+                case Opptype.bar_edit:
                     if (CurrentSelNode == null)
                     {
                         return;
                     }
                     EditConOrDistItem();
                     break;
-                case Opptype.Delete:
+                case Opptype.bar_delete:
                     if (CurrentSelNode == null)
                     {
                         return;
                     }
                     DeleteConOrDistItem();
                     break;
-                case Opptype.wSendTo:
+                case Opptype.bar_wsend:
                     WSendtoContact("to");
                     break;
-                case Opptype.pSendTo:
+                case Opptype.bar_psend:
                     PSendtoContact();
                     break;
                 case Opptype.ttSendtoContact:
                     break;
                 case Opptype.tsSendtoContact:
                     break;
-                case Opptype.tdSendtoContact:
+                case Opptype.bar_tellfriend:
                     TellFriendSendtoContact();
                     break;
             }
@@ -1592,7 +1592,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             switch (oppType)
             {
                 //Search
-                case Opptype.SearchContactFromDB:
+                case Opptype.bar_search:
                     if (this.krbTabControl1.SelectedTab.Name == "tabPageExContact")
                     {
                         dataGridViewContact.Rows.Clear();
@@ -1604,7 +1604,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         DistlistSearchResult(value);
                     }
                     break;
-                case Opptype.ToolstripComboboxChanged:
+                case Opptype.setting_freqperiod:
                     // The combo text is matched literally. Each period sets both the index and the
                     // dictionary so ResetCurFreqcyDictionary stays in step.
                     switch (value)
@@ -1761,7 +1761,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         IterateAddConToDistEvent(dnode, CurrentGroupNode.Tag as OLDistribution, ol);
                     }
                     // The parent form is told so its other views can add the same contact.
-                    parentForm.TreeViewColumnEventCall(Opptype.AddConFromCVtoDRView, CurrentGroupNode.Tag as OLDistribution, null, ol);
+                    parentForm.TreeViewColumnEventCall(Opptype.intrp_add, CurrentGroupNode.Tag as OLDistribution, null, ol);
                     parentForm.SetStatuBarText(string.Format(CMSPlugin.localizationService.ToolStripLang[ContactDistForm.toolstriplabel]["ContactAddOk"],
                         ol.CName, (CurrentGroupNode.Tag as OLDistribution).DistName));
                 }

@@ -557,19 +557,19 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // and desFarther the destination group for a move.
             switch (oppType)
             {
-                case Opptype.consolidation:
+                case Opptype.intrp_add:
                     this.AddConRowToCurDistColumn(distFarther, con);
                     break;
 
-                case Opptype.consolidationMove:
+                case Opptype.intrp_move:
                     this.MoveConRowToCurDistColumn(distFarther, desFarther, con);
                     break;
 
-                case Opptype.consolidationRemove:
+                case Opptype.intrp_del:
                     this.DeleteConFromCurDistColumn(distFarther, con);
                     break;
 
-                case Opptype.olDataDelete:
+                case Opptype.intrp_delSource:
                     this.DeleteContactOrDistFromDGV(distFarther,con);
                     break;
                 default:
@@ -753,7 +753,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
             switch (oppFlag)
             {
-                case Opptype.oppCreate:
+                case Opptype.ol_add:
                     {
 
                         OLDistribution item = CMSPlugin.olDataService.ReturnOLDistributionByEntryID(EntryId);
@@ -797,7 +797,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     }
                     break;
 
-                case Opptype.oppModify:
+                case Opptype.ol_edit:
                     {
                         OLDistribution item = CMSPlugin.olDataService.ReturnOLDistributionByEntryID(EntryId);
                         if (item == null)
@@ -817,7 +817,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     }
                     break;
 
-                case Opptype.oppDelete:
+                case Opptype.ol_del:
                     {
                         foreach (DataGridViewColumn col in DataGridContractView.Columns)
                         {
@@ -833,7 +833,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                                     this.UpdateContactGroupSumInfo();
                                     // Tells the parent form only after the column is gone, so its
                                     // view matches this grid.
-                                    parentForm.UserCheckViewEventCall(Opptype.oppDelete, curDistItem,null);
+                                    parentForm.UserCheckViewEventCall(Opptype.ol_del, curDistItem,null);
                                     break;
                                 }
                             }
@@ -861,7 +861,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
             switch (oppFlag)
             {
-                case Opptype.oppCreate:
+                case Opptype.ol_add:
                     {
                         OLContact item = CMSPlugin.olDataService.ReturnOLContactItemByEntryID(EntryId);
                         if (item == null)
@@ -899,7 +899,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     }
                     break;
                      
-                case Opptype.oppModify:
+                case Opptype.ol_edit:
                     {
                         OLContact item = CMSPlugin.olDataService.ReturnOLContactItemByEntryID(EntryId);
                         if (item == null)
@@ -917,7 +917,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     }
                     break;
 
-                case Opptype.oppDelete:
+                case Opptype.ol_del:
                     {
                         foreach (DataGridViewRow tempRow in DataGridContractView.Rows)
                         {
@@ -1403,7 +1403,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                                 if (CMSPlugin.olDataService.AddContactObjToDistListObj(nowDistItem, nowConItem))
                                 {
                                     cell.Value = "P";
-                                    this.parentForm.UserCheckViewEventCall(Opptype.consolidation, nowDistItem, nowConItem);
+                                    this.parentForm.UserCheckViewEventCall(Opptype.intrp_add, nowDistItem, nowConItem);
                                     this.parentForm.SetStatuBarText(string.Format(CMSPlugin.localizationService.ToolStripLang[ContactDistForm.toolstriplabel]["ContactAddOk"], nowConItem.CName, nowDistItem.DistName));
                                 }
                                 else
@@ -1417,7 +1417,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                                 if (CMSPlugin.olDataService.RemoveContactObjFromDistListObj(nowDistItem, nowConItem))
                                 {
                                     cell.Value = null;
-                                    this.parentForm.UserCheckViewEventCall(Opptype.consolidationMove, nowDistItem, nowConItem);
+                                    this.parentForm.UserCheckViewEventCall(Opptype.intrp_move, nowDistItem, nowConItem);
                                     this.parentForm.SetStatuBarText(string.Format(CMSPlugin.localizationService.ToolStripLang[ContactDistForm.toolstriplabel]["ContactRmvOk"], nowConItem.CName, nowDistItem.DistName));
                                 }
                                 else
@@ -1744,12 +1744,12 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                     {
 
                         // Drops the entry from the data service, then the grid, then tells the
-                        // parent form with olDataDelete and a null group.
+                        // parent form with intrp_delSource and a null group.
                         CMSPlugin.olDataService.DeleteContactObject(contactEntry.CEntryID);
                         // Removes the selected row, not a row looked up by contactEntry, so
                         // callers must pass the contact of the currently selected row.
                         this.DataGridContractView.Rows.Remove(this.DataGridContractView.SelectedRows[0]);
-                        this.parentForm.UserCheckViewEventCall(Opptype.olDataDelete, null, contactEntry);
+                        this.parentForm.UserCheckViewEventCall(Opptype.intrp_delSource, null, contactEntry);
 
                     }
                 }
@@ -1764,7 +1764,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                 {
                     switch (oppType)
                     {
-                        case Opptype.olViewResume:
+                        case Opptype.bar_showall:
 
                             foreach (DataGridViewRow tempRow in this.DataGridContractView.Rows)
                             {
@@ -1773,20 +1773,20 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
                             break;
 
-                        case Opptype.consolidationEdit:
+                        case Opptype.bar_edit:
                             this.EditContact();
                             break;
 
-                        case Opptype.consolidationDelete:
+                        case Opptype.bar_delete:
                             this.DeleteContact();
                             break;
-                        case Opptype.consolidationWResponse:
+                        case Opptype.bar_wsend:
                             this.WSendtoContact("to");
                             break;
-                        case Opptype.consolidationPResponse:
+                        case Opptype.bar_psend:
                             this.PSendtoContact();
                             break;
-                        case Opptype.consolidationTell:
+                        case Opptype.bar_tellfriend:
                             this.TellFriendSendtoContact();
                             break;
                         default:
@@ -1800,7 +1800,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 
                     switch (oppType)
                     {
-                        case Opptype.consolidationFilter:
+                        case Opptype.bar_search:
                             // All rows are shown again first, so each filter starts from the full
                             // list rather than narrowing the previous one.
                             foreach (DataGridViewRow tempRow in this.DataGridContractView.Rows)
