@@ -636,7 +636,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // headers with the style of dataGridGroupViewHeader.
             if (e.RowIndex == -1)
             {
-                GridDrawCustomHeaderColumns(dataGridGroupViewHeader, e, Resources.titlebarBlit, default(DGVHeaderImageAlignments));
+                GridDrawCustomHeaderColumns(dataGridGroupViewHeader, e, Resources.titlebarBlit, DGVHeaderImageAlignments.None);
             }
         }
 
@@ -651,19 +651,19 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             {
                 switch (Style)
                 {
-                    case DGVHeaderImageAlignments.TopLeft:
+                    case DGVHeaderImageAlignments.Fit:
                         g.DrawImage(img, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height);
                         break;
-                    case DGVHeaderImageAlignments.Center:
+                    case DGVHeaderImageAlignments.MiddleCenter:
                         g.DrawImage(img, (e.CellBounds.Width - img.Width) / 2 + e.CellBounds.X, (e.CellBounds.Height - img.Height) / 2 + e.CellBounds.Y, img.Width, img.Height);
                         break;
-                    case DGVHeaderImageAlignments.CenterLeft:
+                    case DGVHeaderImageAlignments.MiddleLeft:
                         g.DrawImage(img, e.CellBounds.X, (e.CellBounds.Height - img.Height) / 2 + e.CellBounds.Y, img.Width, img.Height);
                         break;
-                    case DGVHeaderImageAlignments.CenterRight:
+                    case DGVHeaderImageAlignments.MiddleRight:
                         g.DrawImage(img, e.CellBounds.Width - img.Width + e.CellBounds.X, (e.CellBounds.Height - img.Height) / 2 + e.CellBounds.Y, img.Width, img.Height);
                         break;
-                    case DGVHeaderImageAlignments.Fill:
+                    case DGVHeaderImageAlignments.Tile:
                         using (TextureBrush brush = new TextureBrush(img, WrapMode.Tile))
                         {
                             g.FillRectangle(brush, e.ClipBounds);

@@ -8,14 +8,4 @@ namespace SybeRex.OutlookPlugIn.Visual
     public class Office2007Renderer : ToolStripProfessionalRenderer
     {
     }
-
-    /// <summary>
-    /// Where a header image goes. None is the default; the other names are the same alignments
-    /// under the names the tree view uses.
-    /// </summary>
-    public enum DGVHeaderImageAlignments
-    {
-        None, Fit, MiddleCenter, MiddleLeft, MiddleRight, Tile,
-        TopLeft = Fit, Center = MiddleCenter, CenterLeft = MiddleLeft, CenterRight = MiddleRight, Fill = Tile
-    }
 }
