@@ -482,8 +482,8 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                 {
                     // TimeSpan.Days counts only whole days, so a mail modified 90 days and 23
                     // hours ago still counts as 90 and is kept.
-                    int num = (DateTime.Now - (item as _MailItem).LastModificationTime).Days;
-                    if (num <= 90)
+                    int days = (DateTime.Now - (item as _MailItem).LastModificationTime).Days;
+                    if (days <= 90)
                     {
                         sendMailsList.Add(item as _MailItem);
                     }
@@ -836,32 +836,32 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
         /// </summary>
         public void AddContactFrequencyToPeriod(string conid, bool isInitial)
         {
-            int num1 = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int timeslot1Count = 0;
+            int timeslot2Count = 0;
+            int timeslot3Count = 0;
             if (isInitial)
             {
                 // The initial path reads the in-memory list of sent mail. The other path walks the
                 // sent folder tree, which is slower but sees new mail.
-                GetFrequencyNumFromSendmailList(conid, ref num1, ref num2, ref num3);
+                GetFrequencyNumFromSendmailList(conid, ref timeslot1Count, ref timeslot2Count, ref timeslot3Count);
             }
             else
             {
-                GetFrequencyNumByContact(folderMailSend, conid, ref num1, ref num2, ref num3);
+                GetFrequencyNumByContact(folderMailSend, conid, ref timeslot1Count, ref timeslot2Count, ref timeslot3Count);
             }
             // An existing key is never overwritten. To refresh a contact's counts, call
             // RemoveContactFrequencyFromPeriod first.
             if (!Timeslot1Contactfreq.ContainsKey(conid))
             {
-                Timeslot1Contactfreq.Add(conid, num1);
+                Timeslot1Contactfreq.Add(conid, timeslot1Count);
             }
             if (!Timeslot2Contactfreq.ContainsKey(conid))
             {
-                Timeslot2Contactfreq.Add(conid, num2);
+                Timeslot2Contactfreq.Add(conid, timeslot2Count);
             }
             if (!Timeslot3Contactfreq.ContainsKey(conid))
             {
-                Timeslot3Contactfreq.Add(conid, num3);
+                Timeslot3Contactfreq.Add(conid, timeslot3Count);
             }
         }
 
@@ -869,17 +869,17 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
         /// 从已发送邮件列表中获取某个联系人的14,30,90联系频率
         /// </summary>
         /// <param name="conid"></param>
-        /// <param name="num1"></param>
-        /// <param name="num2"></param>
-        /// <param name="num3"></param>
-        private void GetFrequencyNumFromSendmailList(string conid, ref int num1, ref int num2, ref int num3)
+        /// <param name="timeslot1Count"></param>
+        /// <param name="timeslot2Count"></param>
+        /// <param name="timeslot3Count"></param>
+        private void GetFrequencyNumFromSendmailList(string conid, ref int timeslot1Count, ref int timeslot2Count, ref int timeslot3Count)
         {
             foreach (_MailItem mail in sendMailsList)
             {
                 // The windows are nested, so one match can add to several counters. A mail 10 days
-                // old adds to all three, one 20 days old adds to num2 and num3, and one 60 days
-                // old adds only to num3.
-                int num = (DateTime.Now - mail.LastModificationTime).Days;
+                // old adds to all three, one 20 days old adds to timeslot2Count and timeslot3Count,
+                // and one 60 days old adds only to timeslot3Count.
+                int days = (DateTime.Now - mail.LastModificationTime).Days;
                 // If the contact is not stored, the method returns at once and the counters keep
                 // their incoming values.
                 OLContact olitem = this.ReturnOLContactItemByEntryID(conid);
@@ -900,17 +900,17 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                         // two of the contact's addresses counts once for each hit.
                         if (recp.Address == AllEmails[i].Trim())
                         {
-                            if (num <= 14)
+                            if (days <= 14)
                             {
-                                num1++;
+                                timeslot1Count++;
                             }
-                            if (num <= 30)
+                            if (days <= 30)
                             {
-                                num2++;
+                                timeslot2Count++;
                             }
-                            if (num <= 90)
+                            if (days <= 90)
                             {
-                                num3++;
+                                timeslot3Count++;
                             }
                         }
                     }
@@ -922,10 +922,10 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
         /// 从Oulook中取某个联系人的14,30,90联系频率
         /// </summary>
         /// <param name="conid"></param>
-        /// <param name="num1"></param>
-        /// <param name="num2"></param>
-        /// <param name="num3"></param>
-        private void GetFrequencyNumByContact(MAPIFolder folder, string conid, ref int num1, ref int num2, ref int num3)
+        /// <param name="timeslot1Count"></param>
+        /// <param name="timeslot2Count"></param>
+        /// <param name="timeslot3Count"></param>
+        private void GetFrequencyNumByContact(MAPIFolder folder, string conid, ref int timeslot1Count, ref int timeslot2Count, ref int timeslot3Count)
         {
             foreach (object item in folder.Items)
             {
@@ -933,7 +933,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                 if (item is _MailItem)
                 {
                     // Age is counted from the last modification time, not from the send time.
-                    int num = (DateTime.Now - (item as _MailItem).LastModificationTime).Days;
+                    int days = (DateTime.Now - (item as _MailItem).LastModificationTime).Days;
                     OLContact olitem = this.ReturnOLContactItemByEntryID(conid);
                     if (olitem == null)
                     {
@@ -948,17 +948,17 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
                         {
                             if (recp.Address == AllEmails[i].Trim())
                             {
-                                if (num <= 14)
+                                if (days <= 14)
                                 {
-                                    num1++;
+                                    timeslot1Count++;
                                 }
-                                if (num <= 30)
+                                if (days <= 30)
                                 {
-                                    num2++;
+                                    timeslot2Count++;
                                 }
-                                if (num <= 90)
+                                if (days <= 90)
                                 {
-                                    num3++;
+                                    timeslot3Count++;
                                 }
                             }
                         }
@@ -970,7 +970,7 @@ namespace SybeRex.OutlookPlugIn.PluginFramework
             // counters.
             for (int j = 1; j <= folder.Folders.Count; j++)
             {
-                GetFrequencyNumByContact(folder.Folders[j], conid, ref num1, ref num2, ref num3);
+                GetFrequencyNumByContact(folder.Folders[j], conid, ref timeslot1Count, ref timeslot2Count, ref timeslot3Count);
             }
         }
 
