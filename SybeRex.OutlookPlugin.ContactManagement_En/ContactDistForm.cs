@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using imap = SybeRex.OutlookPlugin.ContactManagement_En.Properties.Resources;
-using teka = SybeRex.OutlookPlugIn.Visual;
 using SybeRex.OutlookPlugIn.PluginFramework;
 using SybeRex.OutlookPlugIn.Visual;
 using System.Runtime.CompilerServices;
@@ -49,9 +47,9 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         private static ContactDistForm tmpContainer;
         private TabPageEx ContactTabPageEx;
         private TabPageEx GroupTabPageEx;
-        private teka.TabPageEx GuideTabPageEx;
+        private TabPageEx GuideTabPageEx;
 
-        private teka.TabPageEx currentPage;
+        private TabPageEx currentPage;
         public static ToolStripMenuItem SettingToolStripMenuItem;
         private ToolStripMenuItem PlugInToolStripMenuItem;
         private ToolStripMenuItem InitialDataToolStripMenuItem;
@@ -622,10 +620,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // The tab control is built in code rather than in the designer. Pages are added as
             // guide, contacts, groups, giving indices 0, 1 and 2, which SelectedIndex and the View
             // menu handlers rely on.
-            tabContainerControl = new teka.KRBTabControl();
+            tabContainerControl = new KRBTabControl();
             ContactTabPageEx = new SybeRex.OutlookPlugIn.Visual.TabPageEx();
             GroupTabPageEx = new SybeRex.OutlookPlugIn.Visual.TabPageEx();
-            GuideTabPageEx = new teka.TabPageEx();
+            GuideTabPageEx = new TabPageEx();
             SettingToolStripMenuItem = new ToolStripMenuItem();
             tabContainerControl.AllowDrop = true;
             tabContainerControl.BackgroundHatcher.HatchStyle = "DashedDownwardDiagonal";
@@ -636,7 +634,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             tabContainerControl.Controls.Add(this.GroupTabPageEx);
             tabContainerControl.Dock = System.Windows.Forms.DockStyle.Fill;
             tabContainerControl.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            tabContainerControl.HeaderStyle = teka.KRBTabControl.TabHeaderStyle.Style2;
+            tabContainerControl.HeaderStyle = KRBTabControl.TabHeaderStyle.Style2;
             tabContainerControl.ItemSize = new System.Drawing.Size(73, 32);
             tabContainerControl.Location = new System.Drawing.Point(2, 2);
             tabContainerControl.Name = "tabContainerControl";
@@ -646,8 +644,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             tabContainerControl.TabGradient.ColorEnd = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(218)))), ((int)(((byte)(255)))));
             tabContainerControl.TabGradient.GradientStyle = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             tabContainerControl.TabIndex = 0;
-            tabContainerControl.TabStyles = teka.KRBTabControl.TabStyle.Chrome;
-            tabContainerControl.UpDownStyle = teka.KRBTabControl.UpDown32Style.Delayed;
+            tabContainerControl.TabStyles = KRBTabControl.TabStyle.Chrome;
+            tabContainerControl.UpDownStyle = KRBTabControl.UpDown32Style.Delayed;
             tabContainerControl.SelectedIndexChanged += new System.EventHandler(this.krbTabControl1_SelectedIndexChanged);
             // 
             // ConatctTabPageEx
@@ -917,13 +915,13 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         public static Image ReturnRateImageByInt(int rateNum)
         {
             if (rateNum < 30)
-                return imap.rate1;
+                return Properties.Resources.rate1;
             else if (rateNum >= 30 && rateNum < 80)
-                return imap.rate2;
+                return Properties.Resources.rate2;
             else if (rateNum >= 80 && rateNum < 150)
-                return imap.rate3;
+                return Properties.Resources.rate3;
             else
-                return imap.rate4;
+                return Properties.Resources.rate4;
         }
 
         /// <summary>
