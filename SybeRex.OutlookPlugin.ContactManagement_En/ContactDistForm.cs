@@ -646,7 +646,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             tabContainerControl.TabIndex = 0;
             tabContainerControl.TabStyles = KRBTabControl.TabStyle.Chrome;
             tabContainerControl.UpDownStyle = KRBTabControl.UpDown32Style.Delayed;
-            tabContainerControl.SelectedIndexChanged += new System.EventHandler(this.krbTabControl1_SelectedIndexChanged);
+            tabContainerControl.SelectedIndexChanged += new System.EventHandler(this.tabContainerControl_SelectedIndexChanged);
             // 
             // ConatctTabPageEx
             // 
@@ -877,7 +877,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         /// is not shown as active on another. The guide branch disables only edit, delete and send;
         /// the search box keeps its current state.
         /// </summary>
-        private void krbTabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        private void tabContainerControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             currentPage = tabContainerControl.SelectedTab as TabPageEx;
             SearchToolStripTextBox.Text = "";

@@ -143,7 +143,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             this.pictureBoxNew.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.pictureBoxNew.TabIndex = 40;
             this.pictureBoxNew.TabStop = false;
-            this.pictureBoxNew.Click += new System.EventHandler(this.pictureBox1_Click);
+            this.pictureBoxNew.Click += new System.EventHandler(this.pictureBoxNew_Click);
             // 
             // pictureBoxRemove
             // 
@@ -225,7 +225,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             this.dataGridGroupViewHeader.Size = new System.Drawing.Size(365, 26);
             this.dataGridGroupViewHeader.TabIndex = 35;
             this.dataGridGroupViewHeader.ClientSizeChanged += new System.EventHandler(this.dataGridGroupViewHeader_ClientSizeChanged);
-            this.dataGridGroupViewHeader.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridView1_CellPainting);
+            this.dataGridGroupViewHeader.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridViews_CellPainting);
             this.dataGridGroupViewHeader.Click += new System.EventHandler(this.dataGridGroupViewHeader_Click);
             // 
             // DGVColumnName
@@ -394,7 +394,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             this.dataGridViewContact.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataGridViewContact_MouseDown);
             this.dataGridViewContact.MouseMove += new System.Windows.Forms.MouseEventHandler(this.dataGridViewContact_MouseMove);
             this.dataGridViewContact.MouseUp += new System.Windows.Forms.MouseEventHandler(this.dataGridViewContact_MouseUp);
-            this.dataGridViewContact.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridView1_CellPainting);
+            this.dataGridViewContact.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridViews_CellPainting);
             this.dataGridViewContact.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewContact_CellClick);
             // 
             // tabPageExGroup
@@ -436,7 +436,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             this.dataGridViewSearchGroup.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataGridViewContact_MouseDown);
             this.dataGridViewSearchGroup.MouseMove += new System.Windows.Forms.MouseEventHandler(this.dataGridViewContact_MouseMove);
             this.dataGridViewSearchGroup.MouseUp += new System.Windows.Forms.MouseEventHandler(this.dataGridViewContact_MouseUp);
-            this.dataGridViewSearchGroup.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridView1_CellPainting);
+            this.dataGridViewSearchGroup.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dataGridViews_CellPainting);
             this.dataGridViewSearchGroup.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewContact_CellClick);
             // 
             // ColumnName

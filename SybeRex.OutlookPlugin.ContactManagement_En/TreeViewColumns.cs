@@ -630,7 +630,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             drawFormat.Dispose();
         }
 
-        private void dataGridView1_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        private void dataGridViews_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             // RowIndex -1 is the header row. All three grids share this handler and paint their
             // headers with the style of dataGridGroupViewHeader.
@@ -1152,7 +1152,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             }
         }
 
-        private void pictureBox1_Click(object sender, EventArgs e)
+        private void pictureBoxNew_Click(object sender, EventArgs e)
         {
             Outlook.DistListItem newDist = (Outlook.DistListItem)CMSPlugin.GlobalOutlookApp.CreateItem(Outlook.OlItemType.olDistributionListItem);
             // The new distribution list opens non-modally. This panel is not changed here.

@@ -880,7 +880,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         // Adds the new contact's row with its name and OLContact tag; the later
                         // lookups in this class depend on that tag.
                         int newRowIndex = DataGridContractView.Rows.Add();
-                        DataGridViewRow tempRow_1 = DataGridContractView.Rows[newRowIndex];
+                        DataGridViewRow addedRow = DataGridContractView.Rows[newRowIndex];
 
                         DataGridContractView.Rows[newRowIndex].Height = 32;
                         DataGridContractView.Rows[newRowIndex].Cells[0].Value = item.CName;
@@ -892,7 +892,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                         DataGridContractView.ClearSelection();
                         // Sorting moves the new row, so it is looked up again by reference before
                         // it is made current.
-                        int sortedRowIndex = DataGridContractView.Rows.IndexOf(tempRow_1);
+                        int sortedRowIndex = DataGridContractView.Rows.IndexOf(addedRow);
                         DataGridContractView.CurrentCell = DataGridContractView.Rows[sortedRowIndex].Cells[0];
 
                         this.UpdateContactGroupSumInfo();
