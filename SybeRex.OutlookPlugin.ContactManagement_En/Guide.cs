@@ -10,14 +10,14 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
     public partial class Guide : UserControl, IOwnerControlsBehavior
     {
         //初期化処理
-        private static LinearGradientBrush brush0 = null;
+        private static LinearGradientBrush sidebarBrush = null;
         /// <summary>
         /// These fields are static, so all Guide instances share them, and each paint replaces
         /// whatever the last paint of any instance left.
         /// </summary>
-        private static LinearGradientBrush brush2 = null;
-        private static LinearGradientBrush brush3 = null;
-        private static SolidBrush brush1 = null;
+        private static LinearGradientBrush sidebarHeaderBrush = null;
+        private static LinearGradientBrush leftBarBrush = null;
+        private static SolidBrush captionBrush = null;
         private static Pen pen = null;
 
         public Guide()
@@ -48,31 +48,31 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             {
                 pen.Dispose();
             }
-            if (brush0 != null)
+            if (sidebarBrush != null)
             {
-                brush0.Dispose();
+                sidebarBrush.Dispose();
             }
-            if (brush1 != null)
+            if (captionBrush != null)
             {
-                brush1.Dispose();
+                captionBrush.Dispose();
             }
-            if (brush2 != null)
+            if (sidebarHeaderBrush != null)
             {
-                brush2.Dispose();
+                sidebarHeaderBrush.Dispose();
             }
-            if (brush3 != null)
+            if (leftBarBrush != null)
             {
-                brush3.Dispose();
+                leftBarBrush.Dispose();
             }
 
             pen = new Pen(Color.FromArgb(0, 60, 116), 1);
-            brush1 = new SolidBrush(Color.FromArgb(0, 60, 116));
+            captionBrush = new SolidBrush(Color.FromArgb(0, 60, 116));
             // The brushes are rebuilt on every paint because their rectangles follow the current
             // size. The right sidebar is 178 px wide and starts 179 px from the right edge, so at
             // width 737 it starts at x = 558.
-            brush0 = new LinearGradientBrush(new Rectangle(this.Width - 179, 0, 178, this.Height), Color.FromArgb(235, 243, 255), Color.FromArgb(197, 222, 255), 90);
-            brush2 = new LinearGradientBrush(new Rectangle(this.Width - 179, 0, 178, 68), Color.FromArgb(243, 243, 242), Color.FromArgb(213, 211, 207), 90);
-            brush3 = new LinearGradientBrush(new Rectangle(0, 0, 36, this.Height), Color.FromArgb(197, 222, 255), Color.FromArgb(235, 243, 255), 0f);
+            sidebarBrush = new LinearGradientBrush(new Rectangle(this.Width - 179, 0, 178, this.Height), Color.FromArgb(235, 243, 255), Color.FromArgb(197, 222, 255), 90);
+            sidebarHeaderBrush = new LinearGradientBrush(new Rectangle(this.Width - 179, 0, 178, 68), Color.FromArgb(243, 243, 242), Color.FromArgb(213, 211, 207), 90);
+            leftBarBrush = new LinearGradientBrush(new Rectangle(0, 0, 36, this.Height), Color.FromArgb(197, 222, 255), Color.FromArgb(235, 243, 255), 0f);
             
             //①グラデーション方向指定
             float[] factors = {0f, 0.3f, 1f};
@@ -83,11 +83,11 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             Blend blend1 = new Blend();
             blend1.Factors = factors;
             blend1.Positions = position;
-            brush0.Blend = blend1;
+            sidebarBrush.Blend = blend1;
 
-            e.Graphics.FillRectangle(brush0 , this.Width - 179, 0, 178, this.Height);
-            e.Graphics.FillRectangle(brush2, this.Width - 179, 0, 178, 68);
-            e.Graphics.FillRectangle(brush3, 0, 0, 36, this.Height);
+            e.Graphics.FillRectangle(sidebarBrush , this.Width - 179, 0, 178, this.Height);
+            e.Graphics.FillRectangle(sidebarHeaderBrush, this.Width - 179, 0, 178, 68);
+            e.Graphics.FillRectangle(leftBarBrush, 0, 0, 36, this.Height);
 
             // The left bar covers x 0 to 35, so this border line sits at x = 37.
             e.Graphics.DrawLine(pen, new Point(37, 0), new Point(37, this.Height));
@@ -100,12 +100,12 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             Font drawFont = new Font("Arial", 13, FontStyle.Bold, GraphicsUnit.Point);
             StringFormat format_ = new StringFormat();
             format_.FormatFlags = StringFormatFlags.DirectionVertical;
-            brush1.Dispose();
-            // The caption colour replaces brush1 here, and the next paint disposes it.
-            brush1 = new SolidBrush(Color.FromArgb(102, 102, 126));
+            captionBrush.Dispose();
+            // The caption colour replaces captionBrush here, and the next paint disposes it.
+            captionBrush = new SolidBrush(Color.FromArgb(102, 102, 126));
             // The caption reads downward inside the 36 px left bar and starts 234 px above the
             // bottom, so at height 512 it begins at y = 278.
-            e.Graphics.DrawString(packageLabel, drawFont, brush1, 3, this.Height - 234,format_);
+            e.Graphics.DrawString(packageLabel, drawFont, captionBrush, 3, this.Height - 234,format_);
             drawFont.Dispose();
             format_.Dispose();
         }

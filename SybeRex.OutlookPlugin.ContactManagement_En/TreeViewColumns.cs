@@ -34,12 +34,12 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         TreeNode CurrentGroupNode;
 
         //Color and style format of Frequency
-        private static LinearGradientBrush brush3;
+        private static LinearGradientBrush leftBarBrush;
         private static LinearGradientBrush brush103060;
         //frequency
         private static LinearGradientBrush brushFreq;
         private static LinearGradientBrush brushComGroup;
-        private static SolidBrush brush1;
+        private static SolidBrush captionBrush;
         private static Pen pen;
 
         //dragdrop from Datagridview
@@ -599,20 +599,20 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             {
                 pen.Dispose();
             }
-            if (brush1 != null)
+            if (captionBrush != null)
             {
-                brush1.Dispose();
+                captionBrush.Dispose();
             }
-            if (brush3 != null)
+            if (leftBarBrush != null)
             {
-                brush3.Dispose();
+                leftBarBrush.Dispose();
             }
             pen = new Pen(Color.FromArgb(0, 60, 116), 1);
-            brush1 = new SolidBrush(Color.FromArgb(0, 60, 116));
-            // brush3 depends on the current Height, so it is recreated on each paint. The previous
-            // static brushes are disposed first.
-            brush3 = new LinearGradientBrush(new Rectangle(0, 0, 36, Height), Color.FromArgb(197, 222, 255), Color.FromArgb(235, 243, 255), 0f);
-            e.Graphics.FillRectangle(brush3, 0, 0, 36, Height);
+            captionBrush = new SolidBrush(Color.FromArgb(0, 60, 116));
+            // leftBarBrush depends on the current Height, so it is recreated on each paint. The
+            // previous static brushes are disposed first.
+            leftBarBrush = new LinearGradientBrush(new Rectangle(0, 0, 36, Height), Color.FromArgb(197, 222, 255), Color.FromArgb(235, 243, 255), 0f);
+            e.Graphics.FillRectangle(leftBarBrush, 0, 0, 36, Height);
             e.Graphics.DrawLine(pen, new Point(37, 0), new Point(37, Height));
             // Stays 337 px from the right edge, so it follows the fixed-width right panel on
             // resize. At the designed width of 737 it falls at x = 400.
@@ -622,10 +622,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             System.Drawing.Font drawFont = new Font("Arial", 13, FontStyle.Bold, GraphicsUnit.Point);
             StringFormat drawFormat = new StringFormat();
             drawFormat.FormatFlags = StringFormatFlags.DirectionVertical;
-            brush1.Dispose();
-            brush1 = new SolidBrush(Color.FromArgb(102, 102, 126));
+            captionBrush.Dispose();
+            captionBrush = new SolidBrush(Color.FromArgb(102, 102, 126));
             // The caption runs vertically in the left strip, 154 px above the bottom edge.
-            e.Graphics.DrawString(drawString, drawFont, brush1, 3, Height - 154, drawFormat);
+            e.Graphics.DrawString(drawString, drawFont, captionBrush, 3, Height - 154, drawFormat);
             drawFont.Dispose();
             drawFormat.Dispose();
         }

@@ -20,10 +20,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
         private List<OLContact> allContactItems;
         private List<OLDistribution> allDistListItems;
         
-        static private LinearGradientBrush brush0;
-        static private LinearGradientBrush brush2;
-        static private LinearGradientBrush brush3;
-        static private SolidBrush brush1;
+        static private LinearGradientBrush sidebarBrush;
+        static private LinearGradientBrush sidebarHeaderBrush;
+        static private LinearGradientBrush leftBarBrush;
+        static private SolidBrush captionBrush;
         static private Pen pen;
         ContactDistForm parentForm;
 
@@ -1088,47 +1088,47 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                 pen.Dispose();
             }
 
-            if (brush0 != null)
+            if (sidebarBrush != null)
             {
-                brush0.Dispose();
+                sidebarBrush.Dispose();
             }
 
-            if (brush1 != null)
+            if (captionBrush != null)
             {
-                brush1.Dispose();
+                captionBrush.Dispose();
             }
 
-            if (brush2 != null)
+            if (sidebarHeaderBrush != null)
             {
-                brush2.Dispose();
+                sidebarHeaderBrush.Dispose();
             }
 
-            if (brush3 != null)
+            if (leftBarBrush != null)
             {
-                brush3.Dispose();
+                leftBarBrush.Dispose();
             }
 
-            // pen, brush0, brush1, brush2 and brush3 are static, so every instance shares them and
-            // each paint replaces them.
+            // pen, sidebarBrush, captionBrush, sidebarHeaderBrush and leftBarBrush are static, so
+            // every instance shares them and each paint replaces them.
             pen = new Pen(Color.FromArgb(0, 60, 116), 1f);
-            brush1 = new SolidBrush(Color.FromArgb(0, 60, 116));
+            captionBrush = new SolidBrush(Color.FromArgb(0, 60, 116));
 
             // The right-hand details strip is 163 px wide, starting 164 px from the right edge; at
             // the designer width of 737 it starts at x = 573.
-            brush0 = new LinearGradientBrush(new Rectangle(this.Width - 164, 0, 163, this.Height),
+            sidebarBrush = new LinearGradientBrush(new Rectangle(this.Width - 164, 0, 163, this.Height),
                     Color.FromArgb(235, 243, 255),
                     Color.FromArgb(197, 222, 255),
                     (float)90);
 
             // Header band of the details strip, 68 px high, matching the line drawn at y = 68.
-            brush2 = new LinearGradientBrush(new Rectangle(this.Width - 164, 0, 163, 68),
+            sidebarHeaderBrush = new LinearGradientBrush(new Rectangle(this.Width - 164, 0, 163, 68),
                     Color.FromArgb(243, 243, 242),
                     Color.FromArgb(213, 211, 207),
                     (float)90);
 
             // Left toolbar strip 36 px wide behind the icon column. The separator line follows at
             // x = 37.
-            brush3 = new LinearGradientBrush(new Rectangle(0, 0, 36, this.Height),
+            leftBarBrush = new LinearGradientBrush(new Rectangle(0, 0, 36, this.Height),
                     Color.FromArgb(197, 222, 255),
                     Color.FromArgb(235, 243, 255),
                     (float)0);
@@ -1142,21 +1142,21 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             blend.Factors = relativeIntensities;
             blend.Positions = relativePositions;
 
-            brush0.Blend = blend;
+            sidebarBrush.Blend = blend;
 
-            e.Graphics.FillRectangle(brush0,
+            e.Graphics.FillRectangle(sidebarBrush,
                     this.Width - 164,
                     0,
                     163,
                     this.Height);
 
-            e.Graphics.FillRectangle(brush2,
+            e.Graphics.FillRectangle(sidebarHeaderBrush,
                     this.Width - 164,
                     0,
                     163,
                     68);
 
-            e.Graphics.FillRectangle(brush3,
+            e.Graphics.FillRectangle(leftBarBrush,
                     0,
                     0,
                     36,
@@ -1181,10 +1181,10 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             // The caption is drawn vertically, starting 154 px above the bottom edge.
             labelSF.FormatFlags = StringFormatFlags.DirectionVertical;
 
-            brush1.Dispose();
-            brush1 = new SolidBrush(Color.FromArgb(102, 102, 126));
+            captionBrush.Dispose();
+            captionBrush = new SolidBrush(Color.FromArgb(102, 102, 126));
             e.Graphics.DrawString(LabelString, labelFont,
-              brush1, 3, this.Height - 154,
+              captionBrush, 3, this.Height - 154,
               labelSF);
             labelFont.Dispose();
             labelSF.Dispose();
