@@ -1118,20 +1118,20 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
             sidebarBrush = new LinearGradientBrush(new Rectangle(this.Width - 164, 0, 163, this.Height),
                     Color.FromArgb(235, 243, 255),
                     Color.FromArgb(197, 222, 255),
-                    (float)90);
+                    90f);
 
             // Header band of the details strip, 68 px high, matching the line drawn at y = 68.
             sidebarHeaderBrush = new LinearGradientBrush(new Rectangle(this.Width - 164, 0, 163, 68),
                     Color.FromArgb(243, 243, 242),
                     Color.FromArgb(213, 211, 207),
-                    (float)90);
+                    90f);
 
             // Left toolbar strip 36 px wide behind the icon column. The separator line follows at
             // x = 37.
             leftBarBrush = new LinearGradientBrush(new Rectangle(0, 0, 36, this.Height),
                     Color.FromArgb(197, 222, 255),
                     Color.FromArgb(235, 243, 255),
-                    (float)0);
+                    0f);
 
             // With factors 0, 0.3, 1 at positions 0, 0.7, 1, the gradient covers only 30% of its
             // colour change over the top 70% of the height, and the rest in the bottom 30%.
@@ -1228,8 +1228,8 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 			// above it.
 			using (SolidBrush textBrush = new SolidBrush(DataGridContractView .ColumnHeadersDefaultCellStyle .ForeColor ))
 			{
-				g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header1"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,textBrush,(RectangleF)e.CellBounds ,rightsf );
-				g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header2"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,textBrush,(RectangleF)e.CellBounds ,leftsf );
+				g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header1"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,textBrush,e.CellBounds ,rightsf );
+				g.DrawString (CMSPlugin.localizationService.OtherVisualLang["UserCheckView_Header2"],DataGridContractView .ColumnHeadersDefaultCellStyle .Font ,textBrush,e.CellBounds ,leftsf );
 			}
 			rightsf.Dispose();
 			leftsf.Dispose();
@@ -1325,7 +1325,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
 						sf.Trimming=StringTrimming.None ;
 						using (SolidBrush textBrush = new SolidBrush(dgv.ColumnHeadersDefaultCellStyle .ForeColor ))
 						{
-							g.DrawString (e.Value.ToString() ,dgv.ColumnHeadersDefaultCellStyle .Font ,textBrush,(RectangleF)e.CellBounds ,sf );
+							g.DrawString (e.Value.ToString() ,dgv.ColumnHeadersDefaultCellStyle .Font ,textBrush,e.CellBounds ,sf );
 						}
 					}
 					finally
