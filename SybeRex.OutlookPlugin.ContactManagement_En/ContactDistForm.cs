@@ -1170,6 +1170,7 @@ namespace SybeRex.OutlookPlugin.ContactManagement_En
                 TrialMessage trialMsgForm = new TrialMessage(dayNum,1);
                 trialMsgForm.StartPosition = FormStartPosition.CenterScreen;
                 trialMsgForm.ShowDialog();
+                trialMsgForm.Dispose();
             }
         }
 
